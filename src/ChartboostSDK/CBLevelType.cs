@@ -1,0 +1,14 @@
+/*
+ * Level types with explicit values that start at 1 rather than 0.
+ */
+namespace ChartboostSDK 
+{
+    public enum CBLevelType
+    {
+        HIGHEST_LEVEL_REACHED = 1,
+        CURRENT_AREA = 2,
+        CHARACTER_LEVEL = 3,
+        OTHER_SEQUENTIAL = 4,
+        OTHER_NONSEQUENTIAL = 5
+    }
+}

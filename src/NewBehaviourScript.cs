@@ -1,0 +1,16 @@
+/*
+ * Empty component; both Unity callbacks do nothing.
+ */
+using UnityEngine;
+
+public class NewBehaviourScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

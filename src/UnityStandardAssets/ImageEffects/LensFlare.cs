@@ -1,0 +1,18 @@
+/*
+ * Lens flare styles and the basic or complex tweak mode, numbered from 0.
+ */
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum LensflareStyle34
+    {
+        Ghosting = 0,
+        Anamorphic = 1,
+        Combined = 2,
+    }
+    
+    public enum TweakMode34
+    {
+        Basic = 0,
+        Complex = 1,        
+    }
+}
