@@ -108,7 +108,7 @@ public class InGameGUI : MonoBehaviour {
 
     private int shield_value;
     
-    private store store_script;
+    private store_selection store_script;
 
     private int last_saved_missile_count;
 
@@ -154,7 +154,7 @@ public class InGameGUI : MonoBehaviour {
 
 	void Start () {
 
-        store_script = gameObject.GetComponent<store>();
+        store_script = gameObject.GetComponent<store_selection>();
 
         // Local copy of the level; next_button_pressed increments it and writes it back to
         // GameManager.

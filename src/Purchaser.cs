@@ -31,6 +31,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		builder.AddProduct (THIRD_COIN_PACK, ProductType.Consumable);
 		builder.AddProduct (FOURTH_COIN_PACK, ProductType.Consumable);
 		builder.AddProduct (FIFTH_COIN_PACK, ProductType.Consumable);
+		builder.AddProduct (SIXTH_COIN_PACK, ProductType.Consumable);
 		builder.AddProduct (NO_ADS, ProductType.NonConsumable);
 
 		UnityPurchasing.Initialize (this, builder);
@@ -64,6 +65,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
 	public void buy_cash_pack_5 ()
 	{
 		BuyProductID (FIFTH_COIN_PACK);
+	}
+
+	public void buy_cash_pack_6 ()
+	{
+		BuyProductID (SIXTH_COIN_PACK);
 	}
 
 	public void buy_remove_ads ()
@@ -146,6 +152,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
 			total_coins += coins_count [4];
 			PlayerPrefs.SetInt ("total_coins", total_coins);
 			show_gui_values ();
+		} else if (String.Equals (args.purchasedProduct.definition.id, SIXTH_COIN_PACK, StringComparison.Ordinal)) {
+			int total_coins = PlayerPrefs.GetInt ("total_coins");
+			total_coins += coins_count [5];
+			PlayerPrefs.SetInt ("total_coins", total_coins);
+			show_gui_values ();
 		} else if (String.Equals (args.purchasedProduct.definition.id, NO_ADS, StringComparison.Ordinal)) {
 			PlayerPrefs.SetInt ("ads_removed", 1);
 			ads_calling.ads_removed = true;
@@ -200,5 +211,6 @@ public class Purchaser : MonoBehaviour, IStoreListener
 	public static string THIRD_COIN_PACK = "com.lanreto.critical.strike.assault.mission_coinspack3";
 	public static string FOURTH_COIN_PACK = "com.lanreto.critical.strike.assault.mission_coinspack4";
 	public static string FIFTH_COIN_PACK = "com.lanreto.critical.strike.assault.mission_coinspack5";
+	public static string SIXTH_COIN_PACK = "com.lanreto.critical.strike.assault.mission_coinspack6";
 	public static string NO_ADS = "com.lanreto.critical.strike.assault.mission_remove_ads";
 }

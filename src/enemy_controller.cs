@@ -82,7 +82,7 @@ public class enemy_controller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(is_dead || gui_script.Mode!=InGameGUI.GUI_MODE.GAME){
+		if(is_dead || gui_script.Mode!=0){
 			if(is_paratrooper && is_dead){
 				
 				if(parachute_obj!=null && parachute_obj.activeSelf){

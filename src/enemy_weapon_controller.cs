@@ -60,7 +60,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(gui_script.Mode != InGameGUI.mode.normal){
+		if(gui_script.Mode != 0){
 			return;
 		}
 		transform.LookAt(player_pos);
