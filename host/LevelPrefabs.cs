@@ -233,9 +233,9 @@ public static class LevelPrefabs
 		go.AddComponent<NavMeshAgent>().speed = 3.5f;
 		go.AddComponent<enemy_properties>();
 
-		GameObject model = Art.child(go, "model");
-		Animator animator = model.AddComponent<Animator>();
-		change_textures skin = Art.add<change_textures>(model, "body");
+		// the Animator is on the root, where the host's anim command looks for it
+		Animator animator = go.AddComponent<Animator>();
+		change_textures skin = Art.add<change_textures>(go, "body");
 		skin.textures = textures;
 		skin.gameObject.AddComponent<SkinnedMeshRenderer>().material = Art.material("soldier");
 

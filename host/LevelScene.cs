@@ -71,6 +71,7 @@ public static class LevelScene
 		gui.ingame_penel = Art.child(canvas, "ingame_panel");
 		GameObject hud = gui.ingame_penel;
 		damage.ingame_panel = hud;
+		// The fire button fires the gun while held; WeaponController takes its GUITexture (an empty rect) for touch launches.
 		continous_clicked fire = Art.add<continous_clicked>(hud, "fire_btn");
 		fire.gameObject.AddComponent<Image>();
 		fire.gameObject.AddComponent<GUITexture>();
@@ -80,6 +81,7 @@ public static class LevelScene
 		gui.armour_value_count = Art.text(gui.armour_label, "armour", "0");
 		gui.air_strike_count = Art.text(hud, "air_strikes", "0");
 		gui.medi_kit_count = Art.text(hud, "medic_kits", "0");
+		// The clip: one icon per loaded bullet (icon 0 unused), and the fired-bullet animation.
 		clip_size_manager clip = Art.add<clip_size_manager>(hud, "clip");
 		clip.bullets = new GameObject[6];
 		for (int i = 0; i < clip.bullets.Length; i++)
@@ -224,10 +226,9 @@ public static class LevelScene
 		flight.anim = bird.AddComponent<Animation>();
 		flight.animations = new string[] { "bird_idle", "bird_fly", "bird_attack", "bird_kill", "bird_dead" };
 
-		// An oil barrel among the soldiers' wandering positions.
-		Transform[] wander = env.GetComponentInChildren<position_distributor>(true).wandering_pos;
+		// An oil barrel between the first two positions where enemy_spawner's waves come in.
 		GameObject barrel = new GameObject("barrel");
-		barrel.transform.position = env_point(wander[wander.Length / 2]) + new Vector3(2f, 0f, 0f);
+		barrel.transform.position = (env_point(env.array_enemy_pos[0]) + env_point(env.array_enemy_pos[1])) * 0.5f;
 		barrel.AddComponent<MeshRenderer>();
 		barrel.AddComponent<on_barrel_explode>().destroy_prefab = LevelPrefabs.explosion;
 	}

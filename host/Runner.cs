@@ -40,7 +40,7 @@ public static class Runner
 			case "gui": GUI.press(line.Trim().Substring(4).Trim()); Engine.step(); Engine.step(); break;
 			case "key": key(words[1], words.Length > 2 ? number(words[2]) : 0f); break;
 			case "touch": touch(number(words[1]), number(words[2])); break;
-			case "drag": drag(number(words[1]), number(words[2]), 0.25f); break;
+			case "drag": drag(number(words[1]), number(words[2]), 30, 0.25f); break;
 			case "aim": aim(words[1]); break;
 			case "anim": find(words[1]).GetComponent<Animator>().Play(words[2]); Engine.step(); break;
 			case "slide": slide(words[1], number(words[2])); break;
@@ -205,12 +205,11 @@ public static class Runner
 	}
 
 	// A finger put down in the middle of the screen, moved by (dx, dy) pixels in even steps, then held still a moment.
-	static void drag(float dx, float dy, float settle_seconds)
+	static void drag(float dx, float dy, int frames, float settle_seconds)
 	{
 		Vector2 position = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
 		set_touch(position, Vector2.zero, TouchPhase.Began);
 		Engine.step();
-		int frames = 30;
 		Vector2 delta = new Vector2(dx / frames, dy / frames);
 		for (int i = 0; i < frames; i++)
 		{
@@ -228,15 +227,31 @@ public static class Runner
 		Input.set_touches(new Touch[0]);
 	}
 
-	// Turns the player's look toward the object with a drag of the size MouseLook needs for it.
+	// Turns the player's look toward the middle of the object with drags of the size MouseLook needs, a few times
+	// over, as the sway of the look moves it off a little.
 	static void aim(string target_name)
 	{
+		GameObject target = find_tag_or_name(target_name);
+		Vector3 point = target.transform.position;
+		SphereCollider sphere = target.GetComponentInChildren<SphereCollider>();
+		BoxCollider box = target.GetComponentInChildren<BoxCollider>();
+		if (sphere != null)
+		{
+			point = sphere.transform.position + sphere.transform.rotation * sphere.center;
+		}
+		else if (box != null)
+		{
+			point = box.transform.position + box.transform.rotation * box.center;
+		}
 		MouseLook look = (MouseLook)UnityEngine.Object.FindObjectOfType(typeof(MouseLook));
-		Vector3 to_target = find_tag_or_name(target_name).transform.position - look.transform.position;
+		Vector3 to_target = (point - Camera.main.transform.position).normalized;
 		float yaw = Mathf.Atan2(to_target.x, to_target.z) * Mathf.Rad2Deg;
-		float pitch = Mathf.Asin(to_target.normalized.y) * Mathf.Rad2Deg;
-		float degrees_per_pixel = Camera.main.fieldOfView / 850f * MouseLook.sensitivity;
-		drag((yaw - look.rotationXtemp) / degrees_per_pixel, (pitch - look.rotationYtemp) / degrees_per_pixel, 1.5f);
+		float pitch = Mathf.Asin(to_target.y) * Mathf.Rad2Deg;
+		for (int i = 0; i < 4; i++)
+		{
+			float degrees_per_pixel = Camera.main.fieldOfView / 850f * MouseLook.sensitivity;
+			drag(Mathf.DeltaAngle(look.rotationXtemp, yaw) / degrees_per_pixel, (pitch - look.rotationYtemp) / degrees_per_pixel, 10, 0.4f);
+		}
 	}
 
 	// What is on screen: the panels shown and every text shown.
