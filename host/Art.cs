@@ -1,4 +1,4 @@
-// Placeholders for the game's art, which is not here: named clips, blank textures and sprites, plain materials.
+// Placeholders for the game art that is not here (named clips, blank textures and sprites, plain materials), and the small builders both scenes use.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,5 +55,27 @@ public static class Art
 		Text text = add<Text>(parent, name);
 		text.text = value;
 		return text;
+	}
+
+	public static AnimationCurve curve()
+	{
+		return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+	}
+
+	public static Text value_label(GameObject parent, string name, show_values.value_type type)
+	{
+		Text text = Art.text(parent, name);
+		show_values values = text.gameObject.AddComponent<show_values>();
+		values.type = type;
+		values.text = text;
+		return text;
+	}
+
+	public static void store_item(GameObject parent, string name, int count, int price)
+	{
+		purchase_meta meta = Art.add<purchase_meta>(parent, name);
+		meta.number_of_items = count;
+		meta.price = price;
+		meta.text_label = Art.text(meta.gameObject, name + "_price");
 	}
 }

@@ -120,7 +120,7 @@ public static class LevelScene
 		gui.game_end_total_coins = Art.text(success, "total_coins");
 		gui.game_end_enimies_killed_count = Art.text(success, "enemies_killed");
 		popup_scaling stamp = Art.add<popup_scaling>(success, "mission_stamp");
-		stamp.curve = curve();
+		stamp.curve = Art.curve();
 		stamp.next_obj = new GameObject[0];
 		stamp.initial_scale_factor = 3f;
 		stamp.final_scale_factor = 1f;
@@ -128,7 +128,7 @@ public static class LevelScene
 		doubler.tag = "double_coins";
 		doubler.AddComponent<double_coins>();
 		gui.level_fail_panel = panel(canvas, "level_fail_panel", "MISSION FAILED");
-		Art.add<RawImage>(gui.level_fail_panel, "fail_fade").gameObject.AddComponent<curve_fadeout>().curve = curve();
+		Art.add<RawImage>(gui.level_fail_panel, "fail_fade").gameObject.AddComponent<curve_fadeout>().curve = Art.curve();
 		gui.rate_us_panel = panel(canvas, "rate_us_panel", "RATE US?");
 		gui.rate_us_panel.AddComponent<rate_us_panel>();
 		gui.share_us_panel = panel(canvas, "share_panel", "SHARE FOR 100 COINS?");
@@ -155,12 +155,12 @@ public static class LevelScene
 		gui.store_panel = panel(canvas, "store_panel", "STORE");
 		store_selection store = gui.store_panel.AddComponent<store_selection>();
 		store.loading_panel = gui.loading_obj;
-		store.total_coins_label = value_label(gui.store_panel, "store_coins", show_values.value_type.coins);
-		value_label(gui.store_panel, "store_medic_count", show_values.value_type.medic);
-		value_label(gui.store_panel, "store_air_strike_count", show_values.value_type.airstrike);
-		store_item(gui.store_panel, "medic_pack_btn", 2, 200);
-		store_item(gui.store_panel, "air_strike_pack_btn", 2, 300);
-		store_item(gui.store_panel, "armour_btn", 1, 500);
+		store.total_coins_label = Art.value_label(gui.store_panel, "store_coins", show_values.value_type.coins);
+		Art.value_label(gui.store_panel, "store_medic_count", show_values.value_type.medic);
+		Art.value_label(gui.store_panel, "store_air_strike_count", show_values.value_type.airstrike);
+		Art.store_item(gui.store_panel, "medic_pack_btn", 2, 200);
+		Art.store_item(gui.store_panel, "air_strike_pack_btn", 2, 300);
+		Art.store_item(gui.store_panel, "armour_btn", 1, 500);
 		store.nec_panel = panel(canvas, "nec_panel", "COIN PACKS");
 		store.nec_panel.tag = "nec";
 		nec_selection packs = store.nec_panel.AddComponent<nec_selection>();
@@ -171,7 +171,7 @@ public static class LevelScene
 
 		// The bird attack's red fade-in.
 		curve_fadeout_image bird_fade = Art.add<Image>(canvas, "bird_attack_fade").gameObject.AddComponent<curve_fadeout_image>();
-		bird_fade.curve = curve();
+		bird_fade.curve = Art.curve();
 		bird_fade.next_obj = new GameObject[0];
 		bird_fade.gameObject.SetActive(false);
 
@@ -300,27 +300,5 @@ public static class LevelScene
 		button.imgActive = Art.texture(name + "_active");
 		button.imgSimple = Art.texture(name);
 		button.btnType = type;
-	}
-
-	static AnimationCurve curve()
-	{
-		return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
-	}
-
-	static Text value_label(GameObject parent, string name, show_values.value_type type)
-	{
-		Text text = Art.text(parent, name);
-		show_values values = text.gameObject.AddComponent<show_values>();
-		values.type = type;
-		values.text = text;
-		return text;
-	}
-
-	static void store_item(GameObject parent, string name, int count, int price)
-	{
-		purchase_meta meta = Art.add<purchase_meta>(parent, name);
-		meta.number_of_items = count;
-		meta.price = price;
-		meta.text_label = Art.text(meta.gameObject, name + "_price");
 	}
 }

@@ -72,7 +72,7 @@ public static class MainMenuScene
 
 		// Main menu: its texts follow the chosen language; the remove-ads button hides once ads are removed.
 		GameObject main_panel = menu.main_menu_panel;
-		Art.add<RawImage>(main_panel, "menu_bg").gameObject.AddComponent<curve_fadeout>().curve = curve();
+		Art.add<RawImage>(main_panel, "menu_bg").gameObject.AddComponent<curve_fadeout>().curve = Art.curve();
 		language_text(main_panel, "play_text", "PLAY", "PLAY", "JOUER", "SPIELEN", "JUGAR", "العب");
 		language_text(main_panel, "settings_text", "SETTINGS", "SETTINGS", "PARAMETRES", "EINSTELLUNGEN", "AJUSTES", "الإعدادات");
 		Art.add<can_enable>(main_panel, "remove_ads_btn").is_remove_button = true;
@@ -103,7 +103,7 @@ public static class MainMenuScene
 		// Weapon selection: its coin label is the first show_values made, the one show_total_coins finds.
 		GameObject weapon_panel = menu.Weapon_Selection;
 		weapon_selection weapons = weapon_panel.AddComponent<weapon_selection>();
-		weapons.total_coins_text = value_label(weapon_panel, "weapon_coins", show_values.value_type.coins);
+		weapons.total_coins_text = Art.value_label(weapon_panel, "weapon_coins", show_values.value_type.coins);
 		weapons.not_enough_coinobj = popup(panel(weapon_panel, "not_enough_coins"));
 		weapons.not_enough_coinobj.AddComponent<diable_after>();
 		Art.text(weapons.not_enough_coinobj, "not_enough_coins_text", "NOT ENOUGH COINS");
@@ -142,12 +142,12 @@ public static class MainMenuScene
 		store.weapon_sel_panel = weapon_panel;
 		store.nec_panel = menu.nec_panel;
 		store.loading_panel = loading_panel;
-		store.total_coins_label = value_label(menu.mstore, "store_coins", show_values.value_type.coins);
-		value_label(menu.mstore, "medic_count", show_values.value_type.medic);
-		value_label(menu.mstore, "air_strike_count", show_values.value_type.airstrike);
-		store_item(menu.mstore, "medic_pack_btn", 2, 200);
-		store_item(menu.mstore, "air_strike_pack_btn", 2, 300);
-		store_item(menu.mstore, "armour_btn", 1, 500);
+		store.total_coins_label = Art.value_label(menu.mstore, "store_coins", show_values.value_type.coins);
+		Art.value_label(menu.mstore, "medic_count", show_values.value_type.medic);
+		Art.value_label(menu.mstore, "air_strike_count", show_values.value_type.airstrike);
+		Art.store_item(menu.mstore, "medic_pack_btn", 2, 200);
+		Art.store_item(menu.mstore, "air_strike_pack_btn", 2, 300);
+		Art.store_item(menu.mstore, "armour_btn", 1, 500);
 
 		// Coin packs (in-app purchases through Purchaser on the ads object).
 		nec_selection packs = menu.nec_panel.AddComponent<nec_selection>();
@@ -174,7 +174,7 @@ public static class MainMenuScene
 		// Loading: counts up while scene 1 loads.
 		loading_panel.AddComponent<Image>();
 		curve_fadeout_image fade = loading_panel.AddComponent<curve_fadeout_image>();
-		fade.curve = curve();
+		fade.curve = Art.curve();
 		fade.next_obj = new GameObject[0];
 		loading_text loading = loading_panel.AddComponent<loading_text>();
 		loading.objs = new GameObject[0];
@@ -192,16 +192,11 @@ public static class MainMenuScene
 		return go;
 	}
 
-	static AnimationCurve curve()
-	{
-		return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
-	}
-
 	// Pops in from half size each time it is shown.
 	static GameObject popup(GameObject go)
 	{
 		popup_scaling pop = go.AddComponent<popup_scaling>();
-		pop.curve = curve();
+		pop.curve = Art.curve();
 		pop.next_obj = new GameObject[0];
 		pop.initial_scale_factor = 0.5f;
 		pop.final_scale_factor = 1f;
@@ -211,23 +206,6 @@ public static class MainMenuScene
 	static void language_text(GameObject parent, string name, params string[] texts)
 	{
 		Art.text(parent, name).gameObject.AddComponent<language_changer>().texts = texts;
-	}
-
-	static Text value_label(GameObject parent, string name, show_values.value_type type)
-	{
-		Text text = Art.text(parent, name);
-		show_values values = text.gameObject.AddComponent<show_values>();
-		values.type = type;
-		values.text = text;
-		return text;
-	}
-
-	static void store_item(GameObject parent, string name, int count, int price)
-	{
-		purchase_meta meta = Art.add<purchase_meta>(parent, name);
-		meta.number_of_items = count;
-		meta.price = price;
-		meta.text_label = Art.text(meta.gameObject, name + "_price");
 	}
 
 	static void sound_button(GameObject parent, string name)
