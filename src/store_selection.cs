@@ -125,7 +125,7 @@ public class store_selection : MonoBehaviour {
 		// Always 0, so every armour purchase selects armour 0 and marks it equipped.
 		int armour_index = 0;
 		int price_of_items = rec.price;
-		// Compares against total_coins as held from the last get_count_of_items or purchase.
+		total_coins = PlayerPrefs.GetInt("total_coins");
 		if(total_coins >= price_of_items){
 			total_coins = total_coins - price_of_items;
 			PlayerPrefs.SetInt("total_coins",total_coins);
