@@ -13,7 +13,9 @@ public static class Runner
 	// A fresh start of the game, as launching the app: statics reset, the saved prefs read, main_menu loaded.
 	public static void start(string prefs_file, int seed)
 	{
+		int downloads = WWW.pending;
 		Engine.restart(prefs_file);
+		WWW.pending = downloads;
 		UnityEngine.Random.InitState(seed);
 		if (!scenes_added)
 		{
