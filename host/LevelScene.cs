@@ -63,8 +63,8 @@ public static class LevelScene
 		// The canvas: game_starter, InGameGUI (tag ingamegui) and GameManager share it, as their messages need.
 		GameObject canvas = new GameObject("Canvas");
 		canvas.tag = "ingamegui";
-		canvas.AddComponent<Share>();
 		InGameGUI gui = canvas.AddComponent<InGameGUI>();
+		canvas.AddComponent<Share>();
 		canvas.AddComponent<GameManager>();
 
 		// The HUD.
