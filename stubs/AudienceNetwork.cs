@@ -13,7 +13,6 @@ namespace AudienceNetwork
 
 		string placement_id;
 		AdSize size;
-		GameObject registered;
 		bool loaded;
 		bool disposed;
 
@@ -23,7 +22,7 @@ namespace AudienceNetwork
 			this.size = size;
 		}
 
-		public void Register(GameObject gameObject) { registered = gameObject; }
+		public void Register(GameObject gameObject) {}
 
 		public void LoadAd()
 		{
@@ -60,13 +59,12 @@ namespace AudienceNetwork
 		public FBInterstitialAdBridgeCallback InterstitialAdDidClick;
 
 		string placement_id;
-		GameObject registered;
 		bool loaded;
 		bool disposed;
 
 		public InterstitialAd(string placementId) { placement_id = placementId; }
 
-		public void Register(GameObject gameObject) { registered = gameObject; }
+		public void Register(GameObject gameObject) {}
 
 		public void LoadAd()
 		{

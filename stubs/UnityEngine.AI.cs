@@ -13,12 +13,6 @@ namespace UnityEngine.AI
 		bool has_path;
 		bool stopped;
 
-		public Vector3 destination
-		{
-			get { return has_path ? target : transform.position; }
-			set { SetDestination(value); }
-		}
-
 		public bool hasPath { get { return has_path; } }
 
 		public float remainingDistance

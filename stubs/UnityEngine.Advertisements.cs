@@ -19,7 +19,6 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		static bool initialized;
-		static string game_id;
 
 		public static bool isSupported
 		{
@@ -30,7 +29,6 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string gameId, bool testMode = false)
 		{
-			game_id = gameId;
 			initialized = true;
 		}
 
@@ -38,8 +36,6 @@ namespace UnityEngine.Advertisements
 		public static bool IsReady(string placementId) { return initialized; }
 
 		public static void Show() { Show(null, null); }
-		public static void Show(string placementId) { Show(placementId, null); }
-		public static void Show(ShowOptions showOptions) { Show(null, showOptions); }
 
 		public static void Show(string placementId, ShowOptions showOptions)
 		{

@@ -15,7 +15,6 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimationState
 	{
-		public string name;
 		public AnimationClip clip;
 		public float speed = 1f;
 		public float time;
@@ -23,7 +22,6 @@ namespace UnityEngine
 		internal bool playing;
 
 		public float length { get { return clip != null ? clip.length : 1f; } }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } }
 	}
 
 	public class Animation : Behaviour
@@ -46,21 +44,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState state in states.Values)
-				{
-					if (state.playing)
-					{
-						return true;
-					}
-				}
-				return false;
-			}
-		}
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			add(clip, newName);
@@ -69,7 +52,6 @@ namespace UnityEngine
 		AnimationState add(AnimationClip clip, string name)
 		{
 			AnimationState state = new AnimationState();
-			state.name = name;
 			state.clip = clip;
 			states[name] = state;
 			return state;

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float pitch = 1f;
-		public float volume = 1f;
 		public bool mute;
 		public bool playOnAwake = true;
 

@@ -7,18 +7,9 @@ namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
-	public struct LayerMask
-	{
-		public int value;
-
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { LayerMask mask = new LayerMask(); mask.value = value; return mask; }
-	}
-
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Collider collider;
 
@@ -27,11 +18,6 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		public Collider collider;
-		public Vector3 relativeVelocity;
-
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Collider : Component
@@ -88,10 +74,9 @@ namespace UnityEngine
 		}
 
 		// Distance along a unit ray to the surface when the ray enters the collider from outside.
-		internal virtual bool engine_ray(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
+		internal virtual bool engine_ray(Vector3 origin, Vector3 dir, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			return false;
 		}
 	}
@@ -109,10 +94,9 @@ namespace UnityEngine
 			return radius * MathF.Max(s.x, MathF.Max(s.y, s.z));
 		}
 
-		internal override bool engine_ray(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
+		internal override bool engine_ray(Vector3 origin, Vector3 dir, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Vector3 c = engine_center();
 			float r = engine_radius();
 			Vector3 oc = origin - c;
@@ -128,7 +112,6 @@ namespace UnityEngine
 				return false;
 			}
 			distance = -b - MathF.Sqrt(disc);
-			normal = (origin + dir * distance - c).normalized;
 			return true;
 		}
 	}
@@ -160,10 +143,9 @@ namespace UnityEngine
 				MathF.Abs(ax.z) + MathF.Abs(ay.z) + MathF.Abs(az.z));
 		}
 
-		internal override bool engine_ray(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
+		internal override bool engine_ray(Vector3 origin, Vector3 dir, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Quaternion inv = inverse(transform.rotation);
 			Vector3 o = inv * (origin - engine_center());
 			Vector3 d = inv * dir;
@@ -199,10 +181,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			float sign = axis_of(d, axis) > 0f ? -1f : 1f;
-			Vector3 n = new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f);
 			distance = t_min;
-			normal = transform.rotation * n;
 			return true;
 		}
 	}
@@ -263,11 +242,6 @@ namespace UnityEngine
 		// Overlapping pairs seen in the last step, so a message goes only when a pair starts to touch.
 		static HashSet<Pair> touching = new HashSet<Pair>();
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-		}
-
 		// Nearest enabled sphere or box collider of an active scene object along the ray, triggers included.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -285,14 +259,12 @@ namespace UnityEngine
 					continue;
 				}
 				float distance;
-				Vector3 normal;
-				if (c.engine_ray(origin, dir, out distance, out normal) && distance <= maxDistance && (!found || distance < hitInfo.distance))
+				if (c.engine_ray(origin, dir, out distance) && distance <= maxDistance && (!found || distance < hitInfo.distance))
 				{
 					found = true;
 					hitInfo.collider = c;
 					hitInfo.distance = distance;
 					hitInfo.point = origin + dir * distance;
-					hitInfo.normal = normal;
 				}
 			}
 			return found;
@@ -342,16 +314,8 @@ namespace UnityEngine
 					{
 						continue;
 					}
-					Vector3 va = ra != null ? ra.velocity : Vector3.zero;
-					Vector3 vb = rb != null ? rb.velocity : Vector3.zero;
-					Collision to_a = new Collision();
-					to_a.collider = b;
-					to_a.relativeVelocity = vb - va;
-					Collision to_b = new Collision();
-					to_b.collider = a;
-					to_b.relativeVelocity = va - vb;
-					send(a, "OnCollisionEnter", to_a);
-					send(b, "OnCollisionEnter", to_b);
+					send(a, "OnCollisionEnter", new Collision());
+					send(b, "OnCollisionEnter", new Collision());
 				}
 			}
 		}

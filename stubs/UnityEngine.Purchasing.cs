@@ -40,7 +40,6 @@ namespace UnityEngine.Purchasing
 	public interface IStoreListener
 	{
 		void OnInitializeFailed(InitializationFailureReason error);
-		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
 	}
@@ -60,13 +59,11 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
 		public ProductDefinition(string id, string storeSpecificId, ProductType type)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 
 		public ProductDefinition(string id, ProductType type) : this(id, id, type) {}
@@ -77,16 +74,11 @@ namespace UnityEngine.Purchasing
 	{
 		public ProductDefinition definition { get; private set; }
 		public bool availableToPurchase { get; private set; }
-		public string transactionID { get; private set; }
-		public string receipt { get; private set; }
-		public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
 
-		public Product(ProductDefinition definition, bool availableToPurchase = true, string transactionID = null, string receipt = null)
+		public Product(ProductDefinition definition, bool availableToPurchase = true)
 		{
 			this.definition = definition;
 			this.availableToPurchase = availableToPurchase;
-			this.transactionID = transactionID;
-			this.receipt = receipt;
 		}
 
 		public Product(string id, ProductType type) : this(new ProductDefinition(id, type)) {}
@@ -98,22 +90,11 @@ namespace UnityEngine.Purchasing
 
 		public ProductCollection(Product[] products) { this.products = products; }
 
-		public Product[] all { get { return products; } }
-
 		public Product WithID(string id)
 		{
 			foreach (Product product in products)
 			{
 				if (product.definition.id == id) return product;
-			}
-			return null;
-		}
-
-		public Product WithStoreSpecificID(string id)
-		{
-			foreach (Product product in products)
-			{
-				if (product.definition.storeSpecificId == id) return product;
 			}
 			return null;
 		}
@@ -134,8 +115,6 @@ namespace UnityEngine.Purchasing
 
 		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 
-		public HashSet<ProductDefinition> products { get { return new HashSet<ProductDefinition>(definitions); } }
-
 		// a second product with the same id is left out
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
@@ -154,8 +133,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
-		void ConfirmPendingPurchase(Product product);
 	}
 
 	public interface IStoreExtension
@@ -209,15 +186,6 @@ namespace UnityEngine.Purchasing
 				Engine.print_line("store: purchase of " + product.definition.id + " declined (" + reason + ")");
 				listener.OnPurchaseFailed(product, reason);
 			}
-
-			public void InitiatePurchase(string productId)
-			{
-				Product product = product_collection.WithID(productId);
-				if (product == null) product = new Product(new ProductDefinition(productId, ProductType.Consumable), false);
-				InitiatePurchase(product);
-			}
-
-			public void ConfirmPendingPurchase(Product product) {}
 		}
 
 		class extension_provider : IExtensionProvider

@@ -165,13 +165,10 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 	}
 
@@ -180,12 +177,6 @@ namespace UnityEngine
 		// Each Blit is counted, with the material it drew through, so a test can see an image effect ran.
 		public static int blit_count;
 		public static Material last_material;
-
-		public static void Blit(Texture source, RenderTexture dest)
-		{
-			blit_count++;
-			last_material = null;
-		}
 
 		public static void Blit(Texture source, RenderTexture dest, Material mat)
 		{
@@ -209,14 +200,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			Sprite sprite = new Sprite();
-			sprite.texture = texture;
-			return sprite;
-		}
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	public class GUITexture : Behaviour

@@ -6,27 +6,20 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		string scene_name;
-		int build_index;
 
-		internal Scene(string name, int index) { scene_name = name; build_index = index; }
+		internal Scene(string name) { scene_name = name; }
 
 		public string name { get { return scene_name; } }
-		public int buildIndex { get { return build_index; } }
-		public bool IsValid() { return build_index >= 0; }
 	}
 
 	public static class SceneManager
 	{
 		// the load happens at the end of the current frame
 		public static void LoadScene(string sceneName) { Engine.queue_load(Engine.scene_index_of(sceneName), sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { Engine.queue_load(sceneBuildIndex); }
 
 		// progress rises to 0.9 over a few frames and stays there until allowSceneActivation; then the scene loads and isDone
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.load_async(Engine.scene_index_of(sceneName), sceneName); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.load_async(sceneBuildIndex); }
 
-		public static Scene GetActiveScene() { return new Scene(Engine.scene_name, Engine.scene_index); }
-
-		public static int sceneCountInBuildSettings { get { return Engine.scene_count; } }
+		public static Scene GetActiveScene() { return new Scene(Engine.scene_name); }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 
-		public void RemoveAllListeners() { listeners.Clear(); }
-
 		public void Invoke()
 		{
 			foreach (UnityAction call in listeners.ToArray())
@@ -45,7 +43,6 @@ namespace UnityEngine.UI
 
 	public class RawImage : Graphic
 	{
-		public Texture texture;
 	}
 
 	public class Selectable : MonoBehaviour
@@ -54,13 +51,6 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		[Serializable]
-		public class ButtonClickedEvent : UnityEngine.Events.UnityEvent
-		{
-		}
-
-		public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
 		// Set by the host while a finger holds the button down.
 		public bool held;
 

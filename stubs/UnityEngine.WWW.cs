@@ -50,8 +50,6 @@ namespace UnityEngine
 			Interlocked.Decrement(ref pending);
 		}
 
-		public bool isDone { get { return done; } }
-
 		// Null on success; the failure message otherwise.
 		public string error { get { return done ? failure : null; } }
 

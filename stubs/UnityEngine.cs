@@ -24,30 +24,19 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute
 	{
-		public string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
-
-	[AttributeUsage(AttributeTargets.All)]
-	public class TooltipAttribute : Attribute
-	{
-		public string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public HeaderAttribute(string header) {}
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
 	public class RangeAttribute : Attribute
 	{
-		public float min;
-		public float max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) {}
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
 	public class AddComponentMenu : Attribute
 	{
-		public string menu;
-		public AddComponentMenu(string menu) { this.menu = menu; }
+		public AddComponentMenu(string menu) {}
 	}
 
 	// AddComponent adds the listed components first when the object lacks them
@@ -56,22 +45,14 @@ namespace UnityEngine
 	{
 		public Type[] types;
 		public RequireComponent(Type a) { types = new Type[] { a }; }
-		public RequireComponent(Type a, Type b) { types = new Type[] { a, b }; }
-		public RequireComponent(Type a, Type b, Type c) { types = new Type[] { a, b, c }; }
 	}
 
 	// ---- object model ----
 
 	public class Object
 	{
-		static int next_id;
-		internal int instance_id;
 		internal bool destroyed;
 		internal string name_value = "";
-
-		public Object() { instance_id = ++next_id; }
-
-		internal void new_id() { instance_id = ++next_id; }
 
 		public string name
 		{
@@ -88,8 +69,6 @@ namespace UnityEngine
 				else name_value = value;
 			}
 		}
-
-		public int GetInstanceID() { return instance_id; }
 
 		public override string ToString()
 		{
@@ -119,12 +98,6 @@ namespace UnityEngine
 			Engine.queue_destroy(obj, t);
 		}
 
-		public static Object Instantiate(Object original) { return Engine.clone(original, false, Vector3.zero, Quaternion.identity); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.clone(original, true, position, rotation); }
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.clone(original, false, Vector3.zero, Quaternion.identity); }
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.clone(original, true, position, rotation); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -153,8 +126,6 @@ namespace UnityEngine
 			return (Object[])result;
 		}
 
-		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
-
 		public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }
 
 		public static Object FindObjectOfType(Type type)
@@ -162,8 +133,6 @@ namespace UnityEngine
 			Object[] all = FindObjectsOfType(type);
 			return all.Length > 0 ? all[0] : null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
@@ -361,8 +330,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> found = new List<GameObject>();
@@ -387,26 +354,14 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return (object)go != null ? go.transform_value : null; } }
 
-		public string tag
-		{
-			get { return go.tag; }
-			set { go.tag = value; }
-		}
-
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		// stand-in hooks: each frame (before scripts' Update) and each fixed step, on components of active scene objects
 		internal virtual void engine_update() {}
@@ -453,11 +408,6 @@ namespace UnityEngine
 			return Engine.start_coroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) Engine.finish(routine);
-		}
-
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine c in Engine.coroutines)
@@ -475,30 +425,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void StopAllCoroutines() { Engine.stop_all(this, true, false); }
-
 		public void Invoke(string methodName, float time) { Engine.add_invoke(this, methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.add_invoke(this, methodName, time, repeatRate); }
-
-		public void CancelInvoke() { Engine.stop_all(this, false, true); }
-
-		public void CancelInvoke(string methodName)
-		{
-			foreach (Engine.InvokeEntry e in Engine.invokes)
-			{
-				if (e.owner == this && e.method == methodName) e.cancelled = true;
-			}
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			foreach (Engine.InvokeEntry e in Engine.invokes)
-			{
-				if (e.owner == this && e.method == methodName && !e.cancelled) return true;
-			}
-			return false;
-		}
 	}
 
 	public enum Space { World = 0, Self = 1 }
@@ -513,7 +440,6 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return local_position; } set { local_position = value; } }
-		public Quaternion localRotation { get { return local_rotation; } set { local_rotation = value; } }
 		public Vector3 localScale { get { return local_scale; } set { local_scale = value; } }
 		public Vector3 localEulerAngles { get { return local_rotation.eulerAngles; } set { local_rotation = Quaternion.Euler(value); } }
 
@@ -537,16 +463,12 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent
 		{
 			get { return parent_value; }
 			set { SetParent(value, true); }
 		}
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -593,10 +515,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) { return children[index]; }
-
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// a direct child by name (inactive ones too); "a/b" walks down
@@ -639,8 +557,6 @@ namespace UnityEngine
 			position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
 		}
 
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
 		public void Rotate(Vector3 eulers, Space relativeTo)
@@ -653,7 +569,6 @@ namespace UnityEngine
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -710,7 +625,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double time_d;
-		internal static double unscaled_time_d;
 		internal static float frame_delta;
 		internal static bool in_fixed;
 
@@ -721,7 +635,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return in_fixed ? fixedDeltaTime : frame_delta; } }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get { return (float)time_d; } }
-		public static float unscaledTime { get { return (float)unscaled_time_d; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -730,7 +643,6 @@ namespace UnityEngine
 		internal static string text(object message) { return message == null ? "Null" : message.ToString(); }
 
 		public static void Log(object message) { Engine.print_line(text(message)); }
-		public static void LogWarning(object message) { Engine.print_line("Warning: " + text(message)); }
 		public static void LogError(object message) { Engine.error_line("Error: " + text(message)); }
 	}
 
@@ -806,9 +718,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value ?? ""; save_file(); }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (values.Remove(key)) save_file(); }
-		public static void DeleteAll() { values.Clear(); save_file(); }
-		public static void Save() { save_file(); }
 	}
 
 	public enum RuntimePlatform
@@ -820,9 +729,7 @@ namespace UnityEngine
 	{
 		// the game's target unless the host sets another
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static bool isEditor { get { return false; } }
 		public static int loadedLevel { get { return Engine.scene_index; } }
-		public static string loadedLevelName { get { return Engine.scene_name; } }
 
 		public static void OpenURL(string url) { Engine.print_line("open url: " + url); }
 
@@ -833,7 +740,6 @@ namespace UnityEngine
 		}
 
 		public static void LoadLevel(int index) { Engine.queue_load(index); }
-		public static void LoadLevel(string name) { Engine.queue_load(Engine.scene_index_of(name), name); }
 	}
 
 	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
@@ -862,8 +768,6 @@ namespace UnityEngine
 		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -881,9 +785,7 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		static HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> pressed_since = new HashSet<KeyCode>();
-		static HashSet<KeyCode> released_since = new HashSet<KeyCode>();
 		static HashSet<KeyCode> down_now = new HashSet<KeyCode>();
-		static HashSet<KeyCode> up_now = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
@@ -891,13 +793,12 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		// only in the first frame the key is down
 		public static bool GetKeyDown(KeyCode key) { return down_now.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up_now.Contains(key); }
 
 		// host side: the key state from the next frame on
 		public static void set_key(KeyCode key, bool down)
 		{
 			if (down) { if (held.Add(key)) pressed_since.Add(key); }
-			else if (held.Remove(key)) released_since.Add(key);
+			else held.Remove(key);
 		}
 
 		// host side: the touches every frame reads until set again
@@ -907,8 +808,6 @@ namespace UnityEngine
 		{
 			down_now = pressed_since;
 			pressed_since = new HashSet<KeyCode>();
-			up_now = released_since;
-			released_since = new HashSet<KeyCode>();
 		}
 	}
 
@@ -922,18 +821,11 @@ namespace UnityEngine
 	{
 		static HashSet<string> pressed = new HashSet<string>();
 		static HashSet<string> pressing = new HashSet<string>();
-		// labels of the buttons drawn in the last OnGUI pass (for the host)
-		public static List<string> shown_buttons = new List<string>();
-		static List<string> drawing = new List<string>();
 
 		// host side: GUI.Button with this label is true in the next OnGUI pass
 		public static void press(string label) { pressed.Add(label); }
 
-		public static bool Button(Rect position, string text)
-		{
-			drawing.Add(text);
-			return pressing.Remove(text);
-		}
+		public static bool Button(Rect position, string text) { return pressing.Remove(text); }
 
 		public static void DrawTexture(Rect position, Texture image) {}
 
@@ -941,13 +833,11 @@ namespace UnityEngine
 		{
 			pressing = pressed;
 			pressed = new HashSet<string>();
-			drawing = new List<string>();
 		}
 
 		internal static void end_frame()
 		{
 			pressing.Clear();
-			shown_buttons = drawing;
 		}
 	}
 
@@ -1040,11 +930,7 @@ namespace UnityEngine
 			return -1;
 		}
 
-		internal static int scene_count { get { return scenes.Count; } }
-
 		public static void load_scene(string name) { load_scene(scene_index_of(name), name); }
-
-		public static void load_scene(int build_index) { load_scene(build_index, build_index.ToString()); }
 
 		static bool load_scene(int index, string asked)
 		{
@@ -1219,7 +1105,6 @@ namespace UnityEngine
 				Object copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
 				map[original] = copy;
 				copy_fields(original, copy, map, false);
-				copy.new_id();
 				copy.name_value = original.name_value + "(Clone)";
 				return copy;
 			}
@@ -1697,7 +1582,6 @@ namespace UnityEngine
 			Input.begin_frame();
 			Time.frameCount++;
 			Time.unscaledDeltaTime = (float)frame_time;
-			Time.unscaled_time_d += frame_time;
 			double dt = frame_time * Time.timeScale;
 			Time.frame_delta = (float)dt;
 			Time.time_d += dt;
@@ -1811,7 +1695,6 @@ namespace UnityEngine
 			scene_index = -1;
 			reset_statics();
 			Time.time_d = 0;
-			Time.unscaled_time_d = 0;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
 			PlayerPrefs.file = prefs_file ?? "playerprefs.txt";
