@@ -174,9 +174,9 @@ public static class LevelPrefabs
 
 		// environments: level_elements index game_starter.prefabs_enemy_objs
 		envs = new GameObject[] {
-			make_env("env_desert", new int[] { 0, 0 }, "sky_day", new Color(0.9f, 0.8f, 0.6f), false),
-			make_env("env_village", new int[] { 0, 2, 1 }, "sky_dusk", new Color(0.8f, 0.6f, 0.5f), false),
-			make_env("env_snow", new int[] { 0, 2, 2, 1 }, "sky_snow", new Color(0.8f, 0.85f, 0.95f), true)
+			make_env("env_desert", new int[] { 0, 0 }, "sky_day", new Color(0.9f, 0.8f, 0.6f), false, 0f),
+			make_env("env_village", new int[] { 0, 2, 1 }, "sky_dusk", new Color(0.8f, 0.6f, 0.5f), false, 25f),
+			make_env("env_snow", new int[] { 0, 2, 2, 1 }, "sky_snow", new Color(0.8f, 0.85f, 0.95f), true, 0f)
 		};
 		env_for_level = new GameObject[91];
 		env_for_level[0] = envs[0];
@@ -423,7 +423,7 @@ public static class LevelPrefabs
 	// points they have taken (position_distributor, dest_positions), and those scripts wait in a loop
 	// for a free point, so each list holds more points than a level sends soldiers (keep a level's
 	// soldiers under 20).
-	static GameObject make_env(string name, int[] level_elements, string sky, Color ambient, bool should_not_fog)
+	static GameObject make_env(string name, int[] level_elements, string sky, Color ambient, bool should_not_fog, float start_yaw)
 	{
 		GameObject env = new GameObject(name);
 		env.tag = "env";
@@ -431,7 +431,7 @@ public static class LevelPrefabs
 		starts.player_start_pos = point(env, "player_start_pos", 0f, 3f, 0f);
 		starts.array_enemy_pos = row(env, "enemy_pos", 6, -25f, 10f, 0f, 90f);
 		starts.level_elements = level_elements;
-		starts.rot_x_limits = new Vector3(70f, -70f, 0f);  // max yaw, min yaw, start yaw (MouseLook)
+		starts.rot_x_limits = new Vector3(70f, -70f, start_yaw);  // max yaw, min yaw, start yaw (MouseLook)
 		starts.should_not_fog = should_not_fog;
 
 		env_start_meta meta = env.AddComponent<env_start_meta>();
