@@ -13,9 +13,7 @@ public static class Runner
 	// A fresh start of the game, as launching the app: statics reset, the saved prefs read, main_menu loaded.
 	public static void start(string prefs_file, int seed)
 	{
-		int downloads = WWW.pending;
 		Engine.restart(prefs_file);
-		WWW.pending = downloads;
 		UnityEngine.Random.InitState(seed);
 		if (!scenes_added)
 		{
@@ -87,7 +85,7 @@ public static class Runner
 		for (float t = 0f; t < seconds; t += 1f / 60f)
 		{
 			Engine.step();
-			if (WWW.pending > 0)
+			if (WWW.pending)
 			{
 				System.Threading.Thread.Sleep(16);
 			}

@@ -1,7 +1,7 @@
 // Stand-in for Unity's WWW (not the real one): a real HTTP GET with .NET's HttpClient, run in the background; a coroutine that yields it waits until the answer or the failure comes.
 using System;
 using System.Net.Http;
-using System.Threading;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -10,8 +10,17 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
-		// Requests not answered yet: frames run faster than real time, so the host can wait on this.
-		public static int pending;
+		// The requests of this run of the game; frames run faster than real time, so the host waits while one is unanswered.
+		static List<WWW> requests = new List<WWW>();
+
+		public static bool pending
+		{
+			get
+			{
+				requests.RemoveAll(request => request.done);
+				return requests.Count > 0;
+			}
+		}
 
 		public string url;
 		volatile bool done;
@@ -21,7 +30,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			Interlocked.Increment(ref pending);
+			requests.Add(this);
 			Task.Run(() => fetch());
 		}
 
@@ -47,7 +56,6 @@ namespace UnityEngine
 				failure = e.Message;
 			}
 			done = true;
-			Interlocked.Decrement(ref pending);
 		}
 
 		// Null on success; the failure message otherwise.
