@@ -78,4 +78,28 @@ public static class Art
 		meta.price = price;
 		meta.text_label = Art.text(meta.gameObject, name + "_price");
 	}
+
+	// The item store's buy buttons.
+	public static void store_items(GameObject store_panel)
+	{
+		store_item(store_panel, "medic_pack_btn", 2, 200);
+		store_item(store_panel, "air_strike_pack_btn", 2, 300);
+		store_item(store_panel, "armour_btn", 1, 500);
+	}
+
+	// The six coin packs that Purchaser sells, with their coins and prices shown.
+	public static nec_selection coin_packs(GameObject nec_panel)
+	{
+		nec_selection packs = nec_panel.AddComponent<nec_selection>();
+		packs.coins_count = new int[] { 500, 1200, 3000, 7500, 20000, 50000 };
+		packs.buy_prices = new string[] { "$0.99", "$1.99", "$3.99", "$7.99", "$14.99", "$29.99" };
+		packs.pack_coins_text_fields = new Text[6];
+		packs.pack_price_text_fields = new Text[6];
+		for (int p = 0; p < 6; p++)
+		{
+			packs.pack_coins_text_fields[p] = text(nec_panel, "pack_" + (p + 1) + "_coins");
+			packs.pack_price_text_fields[p] = text(nec_panel, "pack_" + (p + 1) + "_price");
+		}
+		return packs;
+	}
 }

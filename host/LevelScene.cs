@@ -158,16 +158,10 @@ public static class LevelScene
 		store.total_coins_label = Art.value_label(gui.store_panel, "store_coins", show_values.value_type.coins);
 		Art.value_label(gui.store_panel, "store_medic_count", show_values.value_type.medic);
 		Art.value_label(gui.store_panel, "store_air_strike_count", show_values.value_type.airstrike);
-		Art.store_item(gui.store_panel, "medic_pack_btn", 2, 200);
-		Art.store_item(gui.store_panel, "air_strike_pack_btn", 2, 300);
-		Art.store_item(gui.store_panel, "armour_btn", 1, 500);
+		Art.store_items(gui.store_panel);
 		store.nec_panel = panel(canvas, "nec_panel", "COIN PACKS");
 		store.nec_panel.tag = "nec";
-		nec_selection packs = store.nec_panel.AddComponent<nec_selection>();
-		packs.coins_count = new int[] { 500, 1200, 3000, 7500, 20000, 50000 };
-		packs.buy_prices = new string[] { "$0.99", "$1.99", "$3.99", "$7.99", "$14.99", "$29.99" };
-		packs.pack_coins_text_fields = new Text[0];
-		packs.pack_price_text_fields = new Text[0];
+		Art.coin_packs(store.nec_panel);
 
 		// The bird attack's red fade-in.
 		curve_fadeout_image bird_fade = Art.add<Image>(canvas, "bird_attack_fade").gameObject.AddComponent<curve_fadeout_image>();

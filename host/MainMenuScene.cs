@@ -145,23 +145,12 @@ public static class MainMenuScene
 		store.total_coins_label = Art.value_label(menu.mstore, "store_coins", show_values.value_type.coins);
 		Art.value_label(menu.mstore, "medic_count", show_values.value_type.medic);
 		Art.value_label(menu.mstore, "air_strike_count", show_values.value_type.airstrike);
-		Art.store_item(menu.mstore, "medic_pack_btn", 2, 200);
-		Art.store_item(menu.mstore, "air_strike_pack_btn", 2, 300);
-		Art.store_item(menu.mstore, "armour_btn", 1, 500);
+		Art.store_items(menu.mstore);
 
 		// Coin packs (in-app purchases through Purchaser on the ads object).
-		nec_selection packs = menu.nec_panel.AddComponent<nec_selection>();
+		nec_selection packs = Art.coin_packs(menu.nec_panel);
 		packs.adv_panel = menu.adv_panel;
 		packs.main_menu_panel = main_panel;
-		packs.coins_count = new int[] { 500, 1200, 3000, 7500, 20000, 50000 };
-		packs.buy_prices = new string[] { "$0.99", "$1.99", "$3.99", "$7.99", "$14.99", "$29.99" };
-		packs.pack_coins_text_fields = new Text[6];
-		packs.pack_price_text_fields = new Text[6];
-		for (int p = 0; p < 6; p++)
-		{
-			packs.pack_coins_text_fields[p] = Art.text(menu.nec_panel, "pack_" + (p + 1) + "_coins");
-			packs.pack_price_text_fields[p] = Art.text(menu.nec_panel, "pack_" + (p + 1) + "_price");
-		}
 
 		// Settings: music and sound buttons swap their sprite; the slider sets the look sensitivity.
 		sound_button(menu.setting_menu_panel, "music_btn");
