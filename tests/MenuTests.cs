@@ -289,7 +289,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void a_coin_pack_declined_by_the_store_adds_nothing_and_a_paid_one_adds_its_coins()
+	public void a_coin_pack_declined_by_the_store_adds_nothing_and_a_paid_one_adds_coins_the_store_can_spend()
 	{
 		using (Play play = new Play("first_time=1", "total_coins=100"))
 		{
@@ -306,6 +306,9 @@ public class MenuTests
 			Assert.Equal(600, PlayerPrefs.GetInt("total_coins"));
 			Assert.Equal("600", play.text("store_coins"));
 			Assert.False(shown(play, "nec_panel"));
+
+			play.run("click store_panel buy_armour_pack armour_btn");
+			Assert.Equal(100, PlayerPrefs.GetInt("total_coins"));
 		}
 	}
 
