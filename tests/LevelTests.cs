@@ -35,14 +35,14 @@ public class LevelTests
 		return Engine.all_objects().Where(go => go.name.StartsWith(prefix)).Min(go => Vector3.Distance(go.transform.position, position));
 	}
 
-	// The enemy shots seen in flight, by name, over that long.
+	// The enemy shots seen in flight, and the explosions of rockets that hit, over that long.
 	static HashSet<GameObject> shots(Play play, float seconds)
 	{
 		HashSet<GameObject> seen = new HashSet<GameObject>();
 		for (float t = 0f; t < seconds; t += 0.25f)
 		{
 			play.run("wait 0.25");
-			seen.UnionWith(Engine.all_objects().Where(go => go.name == "enemy_bullet(Clone)" || go.name == "rocket(Clone)"));
+			seen.UnionWith(Engine.all_objects().Where(go => go.name == "enemy_bullet(Clone)" || go.name == "rocket(Clone)" || go.name == "explosion(Clone)"));
 		}
 		return seen;
 	}
@@ -278,6 +278,7 @@ public class LevelTests
 			Assert.True(nearest(humvee.transform.position, "humvee_end_pos_point_") <= 15f);
 			Assert.True(fired.Count(go => go.name == "enemy_bullet(Clone)") >= 20);
 			Assert.True(fired.Count(go => go.name == "rocket(Clone)") >= 1);
+			Assert.Contains(fired, go => go.name == "explosion(Clone)");
 
 			play.relaunch();
 			play.start_level(0, 3);
