@@ -884,7 +884,6 @@ namespace UnityEngine
 		static List<AsyncOperation> async_ops = new List<AsyncOperation>();
 		static int pending_load = -1;
 		static double fixed_acc;
-		static bool trace = Environment.GetEnvironmentVariable("ENGINE_TRACE") != null;
 
 		const double frame_time = 1.0 / 60.0;
 		const double eps = 1e-6;
@@ -907,7 +906,6 @@ namespace UnityEngine
 		{
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			error_line("Exception: " + e.GetType().Name + ": " + e.Message + " at " + where);
-			if (trace) Console.Error.WriteLine(e.StackTrace);
 		}
 
 		// ---- scenes ----
