@@ -17,7 +17,14 @@ public static class Program
 		string line;
 		while (!UnityEngine.Engine.quit_requested && (line = Console.ReadLine()) != null)
 		{
-			Runner.run(line);
+			try
+			{
+				Runner.run(line);
+			}
+			catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+			{
+				Console.WriteLine("? " + e.Message + " (see README for the commands)");
+			}
 		}
 		return 0;
 	}
