@@ -11,6 +11,14 @@ public static class LevelScene
 	{
 		LevelPrefabs.make();
 
+		// The canvas: game_starter, InGameGUI (tag ingamegui) and GameManager share it, as their messages need. It starts
+		// first, GameManager before InGameGUI: the kills it zeroes are shown, then the player shows its armour.
+		GameObject canvas = new GameObject("Canvas");
+		canvas.tag = "ingamegui";
+		canvas.AddComponent<GameManager>();
+		InGameGUI gui = canvas.AddComponent<InGameGUI>();
+		canvas.AddComponent<Share>();
+
 		// The player: looks by finger drags, fires the gun, takes damage. Layer 8 keeps it out of the aiming rays.
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
@@ -59,13 +67,6 @@ public static class LevelScene
 		damage.damage_shower_texture = Art.add<GUITexture>(player, "damage_shower");
 		damage.damage_shower_texture.color = new Color(1f, 0f, 0f, 0.5f);
 		damage.ragdol_player = LevelPrefabs.player_ragdoll;
-
-		// The canvas: game_starter, InGameGUI (tag ingamegui) and GameManager share it, as their messages need.
-		GameObject canvas = new GameObject("Canvas");
-		canvas.tag = "ingamegui";
-		InGameGUI gui = canvas.AddComponent<InGameGUI>();
-		canvas.AddComponent<Share>();
-		canvas.AddComponent<GameManager>();
 
 		// The HUD.
 		gui.ingame_penel = Art.child(canvas, "ingame_panel");
@@ -172,6 +173,7 @@ public static class LevelScene
 		// Managers found by tag.
 		GameObject manager = new GameObject("GameManager1");
 		manager.AddComponent<GameManager1>();
+		Art.add<golden_bullet_setter>(null, "golden_bullet_setter");
 		Art.add<store_item_controller>(null, "store_item_controller", "store_item_controller").jet = LevelPrefabs.jet;
 		Art.add<tut_manager>(null, "tut_manager", "tut_manager").enemy_hint_obj = LevelPrefabs.hint;
 		Art.add<enemy_effect_controller>(null, "enemy_effect_controller", "enemy_effect_controller").fade_in_object = bird_fade.gameObject;

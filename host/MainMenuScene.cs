@@ -51,7 +51,7 @@ public static class MainMenuScene
 		GameObject env = new GameObject("menu_env");
 		env.SetActive(false);
 
-		// The canvas: main_menu_1 takes every menu button; the panels are its direct children (inventory finds Weapon_Selection there).
+		// The canvas: main_menu_1 takes every menu button (the mission and level buttons through their onClick); the panels are its direct children (inventory finds Weapon_Selection there).
 		GameObject root = new GameObject("main_menu");
 		main_menu_1 menu = root.AddComponent<main_menu_1>();
 		menu.env_obj = env;
@@ -87,7 +87,9 @@ public static class MainMenuScene
 		missions.mission_locked = new GameObject[3];
 		for (int m = 0; m < 3; m++)
 		{
+			int mission = m;
 			missions.mission_unlocked[m] = Art.text(menu.mission_selection_panel, "mission_btn_" + m, "MISSION " + (m + 1)).gameObject;
+			missions.mission_unlocked[m].AddComponent<Button>().onClick.AddListener(() => menu.mission_btn_pressed(mission));
 			missions.mission_locked[m] = Art.text(menu.mission_selection_panel, "mission_btn_" + m + "_locked", "locked").gameObject;
 		}
 
@@ -96,7 +98,9 @@ public static class MainMenuScene
 		levels.locked_levels = new GameObject[mission_sel_locking.levels_in_mission + 1];
 		for (int l = 1; l <= mission_sel_locking.levels_in_mission; l++)
 		{
+			int level = l;
 			levels.unlocked_levels[l] = Art.text(menu.level_selection_panel, "level_btn_" + l, l.ToString()).gameObject;
+			levels.unlocked_levels[l].AddComponent<Button>().onClick.AddListener(() => menu.level_btn_pressed(level));
 			levels.locked_levels[l] = Art.text(menu.level_selection_panel, "level_btn_" + l + "_locked", "locked").gameObject;
 		}
 
@@ -129,6 +133,7 @@ public static class MainMenuScene
 			blips.upgrade_prices = clip.upgrade_prices;
 			blips.upgrade_price_text = clip.upgrade_price_text;
 			blips.upgrade_btn = clip.upgrade_btn;
+			blips.upgrade_btn.GetComponent<Button>().onClick.AddListener(blips.activate_blips);
 			blips.blips = new GameObject[clip.final_value + 1];
 			for (int b = 1; b <= clip.final_value; b++)
 			{
@@ -220,6 +225,7 @@ public static class MainMenuScene
 		}
 		bar.bar_image = Art.add<Image>(bar.gameObject, name + "_fill");
 		bar.upgrade_btn = Art.child(bar.gameObject, name + "_upgrade");
+		bar.upgrade_btn.AddComponent<Button>().onClick.AddListener(bar.upgrade_pressed);
 		bar.upgrade_price_text = Art.text(bar.upgrade_btn, name + "_price");
 		bar.not_enough_coinobj = not_enough;
 		return bar;

@@ -36,6 +36,7 @@ public static class Runner
 		switch (words[0])
 		{
 			case "click": click(words[1], words[2], words.Length > 3 ? words[3] : null); break;
+			case "press": press(words[1]); break;
 			case "hold": hold(words[1], number(words[2])); break;
 			case "gui": GUI.press(line.Trim().Substring(4).Trim()); Engine.step(); Engine.step(); break;
 			case "key": key(words[1], words.Length > 2 ? number(words[2]) : 0f); break;
@@ -131,14 +132,45 @@ public static class Runner
 				}
 				catch (TargetInvocationException e)
 				{
-					Engine.print_line("Exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " at " + method_name);
-					Engine.errors.Add(e.InnerException.ToString());
+					report(e.InnerException, method_name);
 				}
 				Engine.step();
 				return;
 			}
 		}
 		Engine.print_line("no method " + method_name + " on " + object_name);
+	}
+
+	static void report(Exception e, string where)
+	{
+		Engine.print_line("Exception: " + e.GetType().Name + ": " + e.Message + " at " + where);
+		Engine.errors.Add(e.ToString());
+	}
+
+	// A UI button pressed by its object's name: every listener the scene wired to its onClick runs.
+	static void press(string object_name)
+	{
+		GameObject go = find(object_name);
+		if (!go.activeInHierarchy)
+		{
+			Engine.print_line(object_name + " is not on screen");
+			return;
+		}
+		Button button = go.GetComponent<Button>();
+		if (button == null)
+		{
+			Engine.print_line(object_name + " is no button");
+			return;
+		}
+		try
+		{
+			button.onClick.Invoke();
+		}
+		catch (Exception e)
+		{
+			report(e, object_name);
+		}
+		Engine.step();
 	}
 
 	static object convert(string arg, Type type)

@@ -54,6 +54,9 @@ namespace UnityEngine.UI
 		// Set by the host while a finger holds the button down.
 		public bool held;
 
+		// The listeners the scene wires to the button; the host's `press` calls them.
+		public UnityEngine.Events.UnityEvent onClick = new UnityEngine.Events.UnityEvent();
+
 		protected bool IsPressed()
 		{
 			return held && isActiveAndEnabled;

@@ -33,7 +33,7 @@ public class LevelEndTests
 	[Fact]
 	public void pause_resume_restart_next_and_home_move_through_the_level()
 	{
-		using (Play play = new Play("total_coins=5000"))
+		using (Play play = new Play("total_coins=5000", "air_strike_count=5"))
 		{
 			play.start_level(0, 1);
 			play.run("click Canvas start_the_game");
@@ -52,7 +52,11 @@ public class LevelEndTests
 			win(play);
 			Assert.Contains("scene: 1", play.run("click Canvas next_button_pressed", "wait 3"));
 			Assert.Equal("2", play.text("level_number"));
+			play.run("click Canvas start_the_game", "click Canvas air_strike_pressed", "wait 5");
+			Assert.NotEqual("0", play.text("kills"));
 			Assert.Contains("scene: main_menu", play.run("click Canvas home_btn_pressed", "wait 3"));
+			play.start_level(0, 1);
+			Assert.Equal("0", play.text("kills"));
 		}
 	}
 

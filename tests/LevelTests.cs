@@ -299,6 +299,7 @@ public class LevelTests
 			play.start_level(0, 13);
 			play.run("click Canvas start_the_game");
 			Assert.Equal("120", play.text("armour"));
+			Assert.True(play.find("armour_label").activeInHierarchy);
 			Assert.Equal("100", play.text("health"));
 			Assert.Equal(-1, PlayerPrefs.GetInt("armour_selected"));
 			aim(play, "soldier_shooter(Clone)");

@@ -68,12 +68,14 @@ public class MenuTests
 			Assert.True(shown(play, "mission_selection_panel"));
 			Assert.False(shown(play, "main_menu_panel"));
 
-			play.run("click main_menu mission_btn_pressed 1");
+			play.run("press mission_btn_1");
 			Assert.True(shown(play, "level_selection_panel"));
 			Assert.True(shown(play, "level_btn_1"));
 			Assert.True(shown(play, "level_btn_2_locked"));
+			Assert.Contains("level_btn_2 is not on screen", play.run("press level_btn_2"));
+			Assert.True(shown(play, "level_selection_panel"));
 
-			play.run("click main_menu level_btn_pressed 1");
+			play.run("press level_btn_1");
 			Assert.Equal(16, GameManager.level_no);
 			Assert.True(shown(play, "Weapon_Selection"));
 			Assert.False(shown(play, "level_selection_panel"));
@@ -165,7 +167,7 @@ public class MenuTests
 
 			Assert.True(shown(play, "gun_1_clipsize_blip_3"));
 			Assert.False(shown(play, "gun_1_clipsize_blip_4"));
-			play.run("click gun_1_clipsize upgrade_pressed", "click Weapon_Selection next_weapon_btn_click", "click Weapon_Selection prev_weapon_btn_click");
+			play.run("press gun_1_clipsize_upgrade");
 			Assert.Equal(4, PlayerPrefs.GetInt("weapon_1_clipsize"));
 			Assert.True(shown(play, "gun_1_clipsize_blip_4"));
 			Assert.False(shown(play, "gun_1_clipsize_blip_5"));
