@@ -26,7 +26,7 @@ public static class LevelPrefabs
 	public static GameObject explosion;        // explosion_prefeb, barrel_explosion, air_strike_explosion, Damage.explosion, on_barrel_explode.destroy_prefab
 	public static GameObject destroyed_car;    // humvee_controller.destroyed_car
 	public static GameObject dust;             // ShellDrop.ParticleHit
-	public static GameObject shell;            // a shell casing (ShellDrop); nothing in src instantiates it: place a live copy if wanted
+	public static GameObject shell;            // Gun.shell, a casing (ShellDrop)
 	public static GameObject popup_effect;     // popup_scaling.sound_end_effect
 	public static GameObject[] envs;           // the distinct environments (root tagged env: array_start_pos, env_start_meta, env_component_toner, and the tagged position holders)
 	public static GameObject[] env_for_level;  // game_starter.env_array, length 91 (index = level number; level L uses envs[(L - 1) % envs.Length]); env_array_pos is the scene's

@@ -58,6 +58,9 @@ public static class LevelScene
 		Gun gun = player.AddComponent<Gun>();
 		gun.bullet = LevelPrefabs.player_bullet;
 		gun.gun_model = weapons.weapon_models[1];
+		// The sniper sits low and right before the camera, so the casings it ejects drop clear of the player's collider.
+		gun.gun_model.transform.localPosition = new Vector3(0.3f, -0.3f, 0.6f);
+		gun.shell = LevelPrefabs.shell;
 		player.AddComponent<FPSInputController>();
 		MouseLook look = player.AddComponent<MouseLook>();
 		look.slider_obj = Art.child(player, "look_slider");
@@ -226,6 +229,9 @@ public static class LevelScene
 		GameObject barrel = new GameObject("barrel");
 		barrel.transform.position = (env_point(env.array_enemy_pos[0]) + env_point(env.array_enemy_pos[1])) * 0.5f;
 		barrel.AddComponent<MeshRenderer>();
+		BoxCollider barrel_box = barrel.AddComponent<BoxCollider>();
+		barrel_box.size = new Vector3(1f, 1.5f, 1f);
+		barrel_box.center = new Vector3(0f, 0.75f, 0f);
 		barrel.AddComponent<on_barrel_explode>().destroy_prefab = LevelPrefabs.explosion;
 	}
 

@@ -1,5 +1,6 @@
 /*
- * The player's gun: shoots at what the screen centre covers from a reloading clip, zooms the camera and alarms the enemies.
+ * The player's gun: shoots at what the screen centre covers from a reloading clip, ejecting a casing each shot (a shot
+ * barrel explodes), zooms the camera and alarms the enemies.
  */
 using UnityEngine;
 
@@ -7,6 +8,7 @@ public class Gun : MonoBehaviour {
 
 	public GameObject bullet;
 	public GameObject gun_model;
+	public GameObject shell;
 	public float fire_interval = 0.5f;
 	public float reload_time = 1.5f;
 
@@ -44,6 +46,7 @@ public class Gun : MonoBehaviour {
 		if (Physics.Raycast(aim_ray.origin, aim_ray.direction * 1000, out hit, 1500, layer_mask)) {
 			target = hit.point;
 			target_object = hit.transform.gameObject;
+			target_object.SendMessage("explode_barrel", SendMessageOptions.DontRequireReceiver);
 		}
 
 		GameObject bullet_obj = (GameObject)Instantiate(bullet, transform.position, Quaternion.identity);
@@ -51,6 +54,7 @@ public class Gun : MonoBehaviour {
 		mover.target = target;
 		mover.target_object = target_object;
 		mover.damage_is = bullet_manager.Instance.bullet_damage_capacity;
+		Instantiate(shell, gun_model.transform.position, gun_model.transform.rotation);
 
 		if (GameObject.FindGameObjectWithTag("interactive_sound") != null) {
 			GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_fire_sound");

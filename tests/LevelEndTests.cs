@@ -214,9 +214,9 @@ public class LevelEndTests
 		using (Play play = new Play("total_coins=5000"))
 		{
 			play.start_level(0, 1);
-			play.run("click Canvas start_the_game", "click Canvas air_strike_pressed", "wait 2.5");
+			play.run("click Canvas start_the_game", "aim barrel", "click Canvas air_strike_pressed", "wait 2.5");
 			Assert.Equal(2, GameObject.FindGameObjectsWithTag("enemy_soldier").Length);
-			string printed = play.run("click barrel explode_barrel", "wait 0.5");
+			string printed = play.run("hold fire_btn 1", "wait 0.5");
 			Assert.Contains("sound: barrel_blast", printed);
 			Assert.Contains("sound: ingame_music_2", printed);
 			Assert.Equal("ingame_music_2", play.get<AudioSource>("ingame_music").clip.name);
@@ -387,7 +387,14 @@ public class LevelEndTests
 		using (Play play = new Play("total_coins=5000"))
 		{
 			play.start_level(0, 1);
-			string printed = play.run("click Canvas start_the_game", "click Canvas air_strike_pressed", "wait 2.5");
+			string printed = play.run("click Canvas start_the_game", "wait 0.5", "hold fire_btn 0.1");
+			Assert.Contains(Engine.all_objects(), go => go.name == "shell(Clone)");
+			Assert.Contains("sound: shell_drop_", play.run("wait 1"));
+			Assert.Contains(Engine.all_objects(), go => go.name == "dust(Clone)");
+			play.run("wait 3");
+			Assert.DoesNotContain(Engine.all_objects(), go => go.name == "shell(Clone)");
+
+			printed = play.run("click Canvas air_strike_pressed", "wait 2.5");
 			Assert.Contains("sound: bullet_hit_body_", printed);
 			Assert.Contains("sound: explosion_", printed);
 			Assert.Contains(Engine.all_objects(), go => go.name == "explosion(Clone)" && go.transform.eulerAngles.z != 0f);
@@ -403,9 +410,6 @@ public class LevelEndTests
 			Assert.Empty(Object.FindObjectsOfType(typeof(force_to_rigidbody)));
 			Assert.DoesNotContain(Engine.all_objects(), go => go.name == "blood(Clone)" || go.name == "explosion(Clone)");
 
-			Object.Instantiate(LevelPrefabs.shell, new Vector3(0f, 2f, 5f), Quaternion.identity);
-			Assert.Contains("sound: shell_drop_", play.run("wait 1"));
-			Assert.Contains(Engine.all_objects(), go => go.name == "dust(Clone)");
 		}
 	}
 

@@ -275,6 +275,11 @@ public class LevelTests
 			play.run("click Canvas start_the_game");
 			GameObject humvee = shoot_until(play, "humvee(Clone)");
 			HashSet<GameObject> fired = shots(play, 70f);
+			// after each 50 bullets, or each rocket, the humvee's weapon picks its next shot at random
+			for (int i = 0; i < 6 && !fired.Any(go => go.name == "rocket(Clone)"); i++)
+			{
+				fired.UnionWith(shots(play, 52f));
+			}
 			Assert.True(nearest(humvee.transform.position, "humvee_end_pos_point_") <= 15f);
 			Assert.True(fired.Count(go => go.name == "enemy_bullet(Clone)") >= 20);
 			Assert.True(fired.Count(go => go.name == "rocket(Clone)") >= 1);
