@@ -173,7 +173,7 @@ public static class LevelScene
 		bird_fade.next_obj = new GameObject[0];
 		bird_fade.gameObject.SetActive(false);
 
-		// Managers found by tag.
+		// Managers found by tag, and golden_bullet_setter, which clears a golden shot cut short.
 		GameObject manager = new GameObject("GameManager1");
 		manager.AddComponent<GameManager1>();
 		Art.add<golden_bullet_setter>(null, "golden_bullet_setter");

@@ -107,13 +107,24 @@ public static class Runner
 		return go != null ? go : find(word);
 	}
 
-	// A UI button whose OnClick calls METHOD on the object: the first of its components with that method.
-	static void click(string object_name, string method_name, string arg)
+	// The object of that name if it is on screen; a hidden one can't be pressed.
+	static GameObject on_screen(string object_name)
 	{
 		GameObject go = find(object_name);
 		if (!go.activeInHierarchy)
 		{
 			Engine.print_line(object_name + " is not on screen");
+			return null;
+		}
+		return go;
+	}
+
+	// A UI button whose OnClick calls METHOD on the object: the first of its components with that method.
+	static void click(string object_name, string method_name, string arg)
+	{
+		GameObject go = on_screen(object_name);
+		if (go == null)
+		{
 			return;
 		}
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
@@ -132,7 +143,7 @@ public static class Runner
 				}
 				catch (TargetInvocationException e)
 				{
-					report(e.InnerException, method_name);
+					Engine.report(e, method_name);
 				}
 				Engine.step();
 				return;
@@ -141,19 +152,12 @@ public static class Runner
 		Engine.print_line("no method " + method_name + " on " + object_name);
 	}
 
-	static void report(Exception e, string where)
-	{
-		Engine.print_line("Exception: " + e.GetType().Name + ": " + e.Message + " at " + where);
-		Engine.errors.Add(e.ToString());
-	}
-
 	// A UI button pressed by its object's name: every listener the scene wired to its onClick runs.
 	static void press(string object_name)
 	{
-		GameObject go = find(object_name);
-		if (!go.activeInHierarchy)
+		GameObject go = on_screen(object_name);
+		if (go == null)
 		{
-			Engine.print_line(object_name + " is not on screen");
 			return;
 		}
 		Button button = go.GetComponent<Button>();
@@ -168,7 +172,7 @@ public static class Runner
 		}
 		catch (Exception e)
 		{
-			report(e, object_name);
+			Engine.report(e, object_name);
 		}
 		Engine.step();
 	}

@@ -902,7 +902,8 @@ namespace UnityEngine
 			errors.Add(line);
 		}
 
-		internal static void report(Exception e, string where)
+		// An exception a script threw, printed and kept as an error (the host's commands report theirs here too).
+		public static void report(Exception e, string where)
 		{
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			error_line("Exception: " + e.GetType().Name + ": " + e.Message + " at " + where);
