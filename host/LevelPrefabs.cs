@@ -419,7 +419,7 @@ public static class LevelPrefabs
 		return points;
 	}
 
-	// The player stands at (0, 3, 0) looking along +z. Soldiers never free the wander and firing
+	// The player stands at (0, 3, 0) looking along +z. Most soldiers never free the wander and firing
 	// points they have taken (position_distributor, dest_positions), and those scripts wait in a loop
 	// for a free point, so each list holds more points than a level sends soldiers (keep a level's
 	// soldiers under 20).

@@ -134,7 +134,7 @@ public class bird_movement_1 : MonoBehaviour {
 				temp_pt=0;
 			}
 
-		}while(temp_pt==current_pt);
+		}while(temp_pt==current_pt && way_points.Length > 2);
 
 		current_pt=temp_pt;
 		

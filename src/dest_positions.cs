@@ -20,7 +20,7 @@ public class dest_positions : MonoBehaviour
     public void get_random_position_for_firing(enemy_movement1 movement_script,int recieve)
     {
         counter_fired = Random.Range(0, dest_pos.Length);
-        while (pos_free_lock_fired[counter_fired])
+        while (pos_free_lock_fired[counter_fired] && counter_fired != recieve)
         {
             counter_fired = Random.Range(0, dest_pos.Length);
         }

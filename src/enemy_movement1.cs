@@ -153,7 +153,7 @@ public class enemy_movement1 : MonoBehaviour
         {
             counter_firing_mode = 0;
             float dist_fired = Vector3.Distance(base.transform.position, target_point_firing);
-            if (dist_fired <= 1f && !crouching)
+            if (dist_fired <= 1f && !crouching && target_transform_for_firing != null)
             {
                 navmesh.ResetPath();
                 navmesh.Stop();
@@ -251,6 +251,8 @@ public class enemy_movement1 : MonoBehaviour
 
             navmesh.speed = 4f;
             pillar_bool = false;
+            one_time = false;
+            pillar_check = false;
             dest_positions_script.get_random_position_for_firing(this, recieve_pos_firing);
         }
 

@@ -102,6 +102,12 @@ public class enemy_movement2 : MonoBehaviour {
 					waiting_end_state = true;
 					wait_for_anim_start = true;
 					current_state_name = states[2];
+				} else {
+					anim_controller.SetBool("being_react", false);
+					enabled = false;
+					if(GetComponent<enemy_attacking_1>() != null){
+						GetComponent<enemy_attacking_1>().enabled = true;
+					}
 				}
 			} else if(current_state_name == states[2]){
 				anim_controller.SetBool("being_react", false);

@@ -42,7 +42,7 @@ public class position_distributor : MonoBehaviour {
 
 	public void get_random_position(enemy_movement1 move_script, int recieve){
 		counter_wand = Random.Range(0, wandering_pos.Length);
-		while(pos_free_lock_wand[counter_wand] == true){
+		while(pos_free_lock_wand[counter_wand] == true && counter_wand != recieve){
 			counter_wand =	Random.Range(0, wandering_pos.Length);
 			
 		}
@@ -60,8 +60,8 @@ public class position_distributor : MonoBehaviour {
 	public void get_random_pos_2(enemy_movement2 move_script, int recieve){
 
 		counter_wand = Random.Range(0, wandering_pos.Length);
-		while(attacking_free_poses[counter_attack_pos] == true){
-			counter_attack_pos = Random.Range(0, attacking_positions.Length);
+		while(pos_free_lock_wand[counter_wand] == true && counter_wand != recieve){
+			counter_wand = Random.Range(0, wandering_pos.Length);
 		}
 
 
@@ -74,8 +74,8 @@ public class position_distributor : MonoBehaviour {
 
 	public void get_random_attacking_pos_2(enemy_attacking_1 attack_script, int recieve){
 		counter_attack_pos = Random.Range(0, attacking_positions.Length);
-		counter ++;
-		while(attacking_free_poses[counter_attack_pos] == true && counter <=4){
+		counter = 1;
+		while(attacking_free_poses[counter_attack_pos] == true && counter_attack_pos != recieve && counter <=4){
 			counter ++;
 			counter_attack_pos = Random.Range(0, attacking_positions.Length);
 		}
@@ -98,7 +98,7 @@ public class position_distributor : MonoBehaviour {
 		yield return null;
 
 		counter_attack_pos = Random.Range(0, attacking_positions.Length);
-		while(attacking_free_poses[counter_attack_pos] == true){
+		while(attacking_free_poses[counter_attack_pos] == true && counter_attack_pos != recieve){
 			counter_attack_pos = Random.Range(0, attacking_positions.Length);
 			yield return null;
 		}
@@ -116,10 +116,10 @@ public class position_distributor : MonoBehaviour {
 
 	public void release_wand_pos(int no){
 
-		if(no >= attacking_free_poses.Length || no < 0){
+		if(no >= pos_free_lock_wand.Length || no < 0){
 			return;
 		}
-		attacking_free_poses[no] = false;
+		pos_free_lock_wand[no] = false;
 	}
 
 	public void release_attacking_pos(int no){

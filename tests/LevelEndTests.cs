@@ -269,6 +269,17 @@ public class LevelEndTests
 			play.run("wait 5.5");
 			Assert.True(shown(play, "level_fail_panel"));
 			Assert.Equal(1f, Time.timeScale);
+
+			// with a single waypoint left, the bird keeps flying to it
+			Transform[] points = play.find("bird_moving_container").GetComponentsInChildren<Transform>();
+			for (int i = 2; i < points.Length; i++)
+			{
+				Object.Destroy(points[i].gameObject);
+			}
+			play.run("wait 0.1");
+			bird_movement_1 flyer = bird.GetComponent<bird_movement_1>();
+			flyer.get_trans_container();
+			Play.returns(() => { flyer.next_pt(); flyer.next_pt(); });
 		}
 	}
 

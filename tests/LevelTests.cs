@@ -267,6 +267,73 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void a_dead_walker_frees_its_point_a_walker_hit_while_it_reacts_attacks_and_soldiers_keep_their_own_point_when_every_other_is_taken()
+	{
+		using (Play play = new Play("total_coins=5000", "levels_unlocked=3"))
+		{
+			play.start_level(0, 3);
+			play.run("click Canvas start_the_game", "wait 1");
+			bool[] wander_locks = play.get<position_distributor>("dest_wand").pos_free_lock_wand;
+			int held = wander_locks.Count(locked => locked);
+			play.find("soldier_walker(Clone)").SendMessage("die_with_air_strike");
+			play.run("wait 0.1");
+			Assert.Equal(held - 1, wander_locks.Count(locked => locked));
+
+			GameObject walker = play.find("soldier_walker(Clone)");
+			walker.SendMessage("start_shooting");
+			walker.SendMessage("damage_is", 10f);
+			play.run("anim soldier_walker(Clone) hit_state", "anim soldier_walker(Clone) running_state");
+			Assert.False(walker.GetComponent<enemy_movement2>().enabled);
+			Assert.True(walker.GetComponent<enemy_attacking_1>().enabled);
+
+			bool[] before = (bool[])wander_locks.Clone();
+			enemy_movement1 soldier = Object.Instantiate(LevelPrefabs.soldier, new Vector3(0f, 0f, 50f), Quaternion.identity).GetComponent<enemy_movement1>();
+			play.run("wait 0.1");
+			int own = Enumerable.Range(0, before.Length).Single(i => wander_locks[i] && !before[i]);
+			for (int i = 0; i < wander_locks.Length; i++)
+			{
+				wander_locks[i] = true;
+			}
+			Play.returns(() => play.get<position_distributor>("dest_wand").get_random_position(soldier, own));
+			Assert.True(wander_locks[own]);
+
+			dest_positions one_point = new GameObject("one_point").AddComponent<dest_positions>();
+			one_point.dest_pos = new Transform[] { play.find("fire_0").transform };
+			play.run("wait 0.1");
+			one_point.get_random_position_for_firing(soldier, -1);
+			Play.returns(() => one_point.get_random_position_for_firing(soldier, 0));
+		}
+	}
+
+	[Fact]
+	public void a_soldier_passing_the_origin_before_any_alarm_goes_on_and_one_at_a_pillar_fires_from_it_each_time_it_comes()
+	{
+		using (Play play = new Play("total_coins=5000"))
+		{
+			play.start_level(0, 1);
+			play.run("click Canvas start_the_game");
+			Object.Instantiate(LevelPrefabs.soldier, Vector3.zero, Quaternion.identity);
+			play.run("wait 0.2");
+
+			// it comes to the pillar from the side away from the point beside it, where it runs to fire
+			GameObject soldier = Object.Instantiate(LevelPrefabs.soldier, new Vector3(10f, 0f, 40f), Quaternion.identity);
+			soldier.name = "pillar_soldier";
+			Transform pillar = play.get<dest_positions>("dest_pos").dest_pos[5];
+			Animator animator = soldier.GetComponent<Animator>();
+			play.run("wait 0.1");
+			soldier.SendMessage("start_shooting");
+			for (int visit = 0; visit < 2; visit++)
+			{
+				soldier.GetComponent<enemy_movement1>().set_next_firing_pos_for_firing(pillar, 5);
+				play.run("wait 5", "anim pillar_soldier idle_for_pillar", "wait 2");
+				Assert.True(animator.GetBool("start_fire_for_pillar"));
+				play.run("anim pillar_soldier firing_stand_tag", "wait 0.1", "anim pillar_soldier fire", "wait 0.5");
+				Assert.False(animator.GetBool("start_fire_for_pillar"));
+			}
+		}
+	}
+
+	[Fact]
 	public void a_humvee_and_a_helicopter_come_after_the_wave_take_their_points_and_fire()
 	{
 		using (Play play = new Play("total_coins=5000", "levels_unlocked=3"))

@@ -64,6 +64,17 @@ public sealed class Play : IDisposable
 		return get<UnityEngine.UI.Text>(name).text;
 	}
 
+	// A game call that would hang the game: it runs on a thread of its own, which is given a few seconds.
+	public static void returns(Action call)
+	{
+		Exception error = null;
+		System.Threading.Thread thread = new System.Threading.Thread(() => { try { call(); } catch (Exception e) { error = e; } });
+		thread.IsBackground = true;
+		thread.Start();
+		Assert.True(thread.Join(5000), "the call does not return");
+		Assert.Null(error);
+	}
+
 	public void Dispose()
 	{
 		File.Delete(prefs_file);
