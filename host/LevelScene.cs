@@ -47,7 +47,7 @@ public static class LevelScene
 		WeaponController weapons = weapons_obj.AddComponent<WeaponController>();
 		weapons.weapon_models = new GameObject[] { Art.child(weapons_obj, "rocket_launcher"), Art.child(weapons_obj, "sniper") };
 		weapons.WeaponLists = weapons.weapon_models;
-		weapons.change_btn_texs = new Texture2D[2];
+		weapons.change_btn_texs = new Texture2D[] { Art.texture("rocket_launcher_btn"), Art.texture("sniper_btn") };
 		weapons.weapon_models[0].AddComponent<WeaponLauncher>().missile = LevelPrefabs.missile;
 		WeaponLauncher sniper_launcher = weapons.weapon_models[1].AddComponent<WeaponLauncher>();
 		sniper_launcher.missile = LevelPrefabs.missile;
@@ -79,6 +79,8 @@ public static class LevelScene
 		continous_clicked fire = Art.add<continous_clicked>(hud, "fire_btn");
 		fire.gameObject.AddComponent<Image>();
 		fire.gameObject.AddComponent<GUITexture>();
+		// Key G shows the weapon now in hand on the change button.
+		Art.add<GUITexture>(hud, "change_weapon");
 		gui.health_value_count = Art.text(hud, "health", "100");
 		gui.enemies_killed_count = Art.text(hud, "kills", "0");
 		gui.armour_label = Art.child(hud, "armour_label");

@@ -23,6 +23,7 @@ public class WeaponController : MonoBehaviour {
 	void  Start  ()
 	{
 		fire_btn = GameObject.Find ("fire_btn").GetComponent<GUITexture> ();//Reference to the fire_button object
+		change_weapon = GameObject.Find ("change_weapon").GetComponent<GUITexture> ();
 
 		CurrentWeapon = 1;
 		

@@ -61,7 +61,7 @@ public class dummy_graphics : MonoBehaviour {
                 bullet_spawn = (GameObject)Instantiate(golden_bullet, transform.position, Quaternion.identity);
             }
             else {
-                bullet_spawn = (GameObject)Instantiate(golden_bullet, transform.position, Quaternion.identity);
+                bullet_spawn = (GameObject)Instantiate(simple_bullet, transform.position, Quaternion.identity);
             }
 
             bullet_spawn.SendMessage("set_final_target", final_hit.point);

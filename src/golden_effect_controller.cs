@@ -72,9 +72,9 @@ public class golden_effect_controller : MonoBehaviour {
         Time.timeScale = Mathf.MoveTowards(Time.timeScale , 0.1f , .5f * Time.deltaTime);
         transform.position = Vector3.Lerp(start_position, final_target, speed_lerper);
 
-        // Arrival is handled only once a target object has been set; without one, the bullet stays
-        // at the target point.
-        if (speed_lerper >= 1 && final_gb != null)
+        // Arrival is handled even when no target object was set or it is gone; only the damage
+        // needs one.
+        if (speed_lerper >= 1)
         {
             manipulate_final_effect();
         }
@@ -97,7 +97,7 @@ public class golden_effect_controller : MonoBehaviour {
 
     public void manipulate_final_effect()
     {
-        if (final_gb.tag == "enemy_soldier")
+        if (final_gb != null && final_gb.tag == "enemy_soldier")
         {
             bullet_damage_value = bullet_manager.Instance.bullet_damage_capacity;
             // Any hit tagged enemy_soldier receives 10000 damage, far above the default health of

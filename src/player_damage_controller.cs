@@ -64,7 +64,7 @@ public class player_damage_controller : MonoBehaviour {
 
 	private void Update () {
 		if(Time.timeScale < 0.1f){
-			if(damage_shower_texture.color.a > 0){
+			if(damage_shower_texture != null && damage_shower_texture.color.a > 0){
 				   damage_shower_texture.color = new Vector4(r,g,b,0.0f);	
 			}
 		}
@@ -79,7 +79,7 @@ public class player_damage_controller : MonoBehaviour {
 	public void make_damage(float current_damage){
 
 		if(current_damage >= 12){
-			StopCoroutine(healed());
+			StopCoroutine("healed");
 			can_damage = true;
 
 			if(damage_shower_texture != null){
@@ -98,7 +98,7 @@ public class player_damage_controller : MonoBehaviour {
 			if(overall_damage >= 100){
 				is_player_dead = true;
 
-				damage_shower_texture.enabled = false;
+				if(damage_shower_texture != null){ damage_shower_texture.enabled = false; }
 
 				if(GameObject.FindGameObjectWithTag ("ingamegui") != null){
 				    GameObject temp_gui_obj = GameObject.FindGameObjectWithTag ("ingamegui");
@@ -110,7 +110,7 @@ public class player_damage_controller : MonoBehaviour {
 			damage_shower_texture.enabled = true;
             }
 		   show_damage ();
-		   StartCoroutine(healed());
+		   StartCoroutine("healed");
 		}
 
 		

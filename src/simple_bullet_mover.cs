@@ -31,7 +31,7 @@ public class simple_bullet_mover : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, final_target, speed_of_bullet * Time.deltaTime);
 
         // Exact equality works because MoveTowards lands on the target without overshooting it.
-        if (transform.position == final_target && final_gb != null)
+        if (transform.position == final_target)
         {
             manipulate_final_effect();
         }
@@ -55,7 +55,7 @@ public class simple_bullet_mover : MonoBehaviour
     public void manipulate_final_effect()
     {
 
-        if (final_gb.tag == "enemy")
+        if (final_gb != null && final_gb.tag == "enemy")
         {
             bullet_damage_value = bullet_manager.Instance.bullet_damage_capacity;
             // Damage comes from bullet_manager's shared capacity, which is 100 unless

@@ -157,8 +157,35 @@ public class LevelTests
 			play.run("key G");
 			Assert.True(play.find("rocket_launcher").activeSelf);
 			Assert.False(play.find("sniper").activeSelf);
+			Assert.Same(play.get<WeaponController>("weapon_controller").change_btn_texs[0], play.get<GUITexture>("change_weapon").texture);
 			Assert.Contains("sound: golden_bullet_fire", play.run("aim soldier_shooter(Clone)", "gui Fire"));
 			Assert.Equal(1, count("golden_bullet(Clone)"));
+		}
+	}
+
+	[Fact]
+	public void the_gui_fire_button_fires_a_plain_bullet_at_one_of_several_soldiers_and_its_shots_end_when_the_target_is_gone()
+	{
+		using (Play play = new Play("total_coins=5000"))
+		{
+			play.start_level(0, 1);
+			play.run("click Canvas start_the_game", "wait 0.5");
+			aim(play, "soldier_shooter(Clone)");
+			play.run("gui Fire");
+			Assert.Equal(1, count("simple_bullet(Clone)"));
+			Assert.Equal(0, count("golden_bullet(Clone)"));
+			Object.Destroy(play.find("soldier_shooter(Clone)"));
+			play.run("wait 0.5");
+			Assert.Equal(0, count("simple_bullet(Clone)"));
+
+			aim(play, "soldier_shooter(Clone)");
+			play.run("gui Fire");
+			Assert.Equal(1, count("golden_bullet(Clone)"));
+			Object.Destroy(play.find("soldier_shooter(Clone)"));
+			play.run("wait 1");
+			Assert.Equal(0, count("golden_bullet(Clone)"));
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(play.find("zoom_panel").activeInHierarchy);
 		}
 	}
 
@@ -384,6 +411,22 @@ public class LevelTests
 				play.run("wait 5");
 			}
 			Assert.False(play.find("armour_label").activeInHierarchy);
+			Assert.Equal("0", play.text("health"));
+			Assert.True(play.find("level_fail_panel").activeInHierarchy);
+		}
+	}
+
+	[Fact]
+	public void a_lethal_hit_ends_the_level_without_a_damage_texture()
+	{
+		using (Play play = new Play("total_coins=5000"))
+		{
+			play.start_level(0, 1);
+			play.run("click Canvas start_the_game");
+			GameObject player = play.find("Player");
+			player.GetComponent<player_damage_controller>().damage_shower_texture = null;
+			player.SendMessage("make_damage", 100f);
+			play.run("wait 3");
 			Assert.Equal("0", play.text("health"));
 			Assert.True(play.find("level_fail_panel").activeInHierarchy);
 		}
