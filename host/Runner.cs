@@ -226,6 +226,7 @@ public static class Runner
 		touch.fingerId = 0;
 		touch.position = position;
 		touch.deltaPosition = delta;
+		touch.deltaTime = 1f / 60f;
 		touch.phase = phase;
 		Input.set_touches(new Touch[] { touch });
 	}

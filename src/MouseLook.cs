@@ -165,8 +165,10 @@ public class MouseLook : MonoBehaviour {
 			noisedeltaX += (Mathf.Cos(Time.time)*Random.Range(-10,10)/5f*noiseX - noisedeltaX)/100 * Time.timeScale;
 			noisedeltaY += (Mathf.Sin(Time.time)*Random.Range(-10,10)/5f*noiseY - noisedeltaY)/100 * Time.timeScale;
 			
-			rotationXtemp += Input.GetTouch(0).deltaPosition.x * sensitivityX * sensitivity + noisedeltaX;
-			rotationYtemp += Input.GetTouch(0).deltaPosition.y * sensitivityY * sensitivity + noisedeltaY;
+			// The touch moves deltaPosition per frame; its speed times this step's time turns each
+			// fixed step by its share, so a drag turns the same whatever the frame rate.
+			rotationXtemp += Input.GetTouch(0).deltaPosition.x / Input.GetTouch(0).deltaTime * Time.deltaTime * sensitivityX * sensitivity + noisedeltaX;
+			rotationYtemp += Input.GetTouch(0).deltaPosition.y / Input.GetTouch(0).deltaTime * Time.deltaTime * sensitivityY * sensitivity + noisedeltaY;
 			
 			rotationX += (rotationXtemp - rotationX)/3 * Time.timeScale;
 			rotationY += (rotationYtemp - rotationY)/3 * Time.timeScale;

@@ -768,6 +768,7 @@ namespace UnityEngine
 		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
+		public float deltaTime;
 		public TouchPhase phase;
 	}
 

@@ -250,7 +250,8 @@ public class LevelTests
 			play.run("click Canvas start_the_game", "wait 1");
 			Assert.InRange(yaw(play), start_yaw * 0.4f - 0.5f, start_yaw + 0.5f);
 			play.run("drag 400 0", "wait 1");
-			Assert.InRange(yaw(play) - start_yaw, 9f, 15f);
+			// 400 pixels at 60 / 850 degrees a pixel and the set sensitivity 0.5, give or take the look's sway
+			Assert.InRange(yaw(play) - start_yaw, 13f, 15.5f);
 		}
 	}
 
