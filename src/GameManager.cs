@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
     {
         //no check each frame and decide if the game is ended. Game is not ended if enemies are present or all humvees and helis are not downed in general
         
-        if (is_game_end)
+        if (is_game_end || game_end_called)
         {
             return;
         }
@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
 
     public void player_dead()
     {
-        is_game_status = false;
+        if (!game_end_called) is_game_status = false;
         call_game_end();
     }
     public bool is_game_ended()

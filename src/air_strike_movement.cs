@@ -18,8 +18,8 @@ public class air_strike_movement : MonoBehaviour {
 
 		if(GameObject.FindGameObjectWithTag("Player")){
 		player_trans = GameObject.FindGameObjectWithTag("Player").transform;
-			start_pos = player_trans.position - transform.InverseTransformDirection(Vector3.forward) * 50;
-			final_pos = player_trans.position + transform.InverseTransformDirection(Vector3.forward) * 150;
+			start_pos = player_trans.position - transform.forward * 50;
+			final_pos = player_trans.position + transform.forward * 150;
 			transform.position = start_pos;
 			transform.LookAt(player_trans.position);
 

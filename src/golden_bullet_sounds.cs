@@ -35,12 +35,12 @@ public class golden_bullet_sounds : MonoBehaviour {
             get_player();
         if (bullet_manager.Instance.is_sound_on)
         {
-            // Stops any clip still playing and turns looping off before the impact sound, then
-            // destroys the detached audio object half a second later.
+            // Stops any clip still playing and turns looping off before the impact sound.
             set_non_repeating();
             audio_player.PlayOneShot(bullet_hit_sound, 1);
-            Destroy(audio_player.gameObject, 0.5f);
         }
+        // The detached audio object goes half a second later, with sound on or off.
+        Destroy(audio_player.gameObject, 0.5f);
     }
 
     public void set_non_repeating() {

@@ -105,8 +105,6 @@ public class interactive_sound_player : MonoBehaviour {
     }
 
     public void play_spotted_sound() {
-        // spotted_sound goes through the queue here and is also played directly by the next lines.
-        generic_player(spotted_sound);
         if (GameManager1.isSoundMute) return;
         audio_player.PlayOneShot(spotted_sound,1);
     }

@@ -15,7 +15,7 @@ public class rotate : MonoBehaviour {
 	void Update () {
 		
 		if(rotate_along == "y"){
-			transform.Rotate(0, speed, 0);
+			transform.Rotate(0, speed * Time.deltaTime, 0);
 		}else if(rotate_along == "x"){
 			transform.Rotate(speed * Time.deltaTime, 0.0f, 0.0f);
 

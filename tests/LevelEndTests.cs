@@ -378,7 +378,7 @@ public class LevelEndTests
 			float spin = arrow.eulerAngles.y;
 			int frames = Time.frameCount;
 			play.run("wait 1");
-			Assert.Equal(Mathf.Repeat(spin + 5f * (Time.frameCount - frames), 360f), arrow.eulerAngles.y, 2);
+			Assert.Equal(Mathf.Repeat(spin + 5f * (Time.frameCount - frames) / 60f, 360f), arrow.eulerAngles.y, 2);
 			Assert.True(Vector3.Dot(bar.forward, (play.find("Player").transform.position - bar.position).normalized) > 0.99f);
 			Assert.Equal(0f, sniper.localEulerAngles.x);
 			Assert.All(hints, hint => Assert.True(hint.transform.position.z > 20f));
