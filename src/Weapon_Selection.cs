@@ -34,8 +34,8 @@ public class weapon_selection : MonoBehaviour {
 	public void activate_weapon(){
 		int this_weapon = game_data.Instance.get_ist_weapon_no();
 		for(int i=1;i<guns.Length;i++){
-			if(i == this_weapon){
-				if(this_weapon < guns.Length){
+			if(i == this_weapon || (i == 1 && (this_weapon < 1 || this_weapon >= guns.Length))){
+				if(this_weapon >= 1 && this_weapon < guns.Length){
 					guns[this_weapon].SetActive(true);
 				}else{
 					this_weapon = 1;

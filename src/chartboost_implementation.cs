@@ -35,15 +35,13 @@ public class chartboost_implementation : MonoBehaviour {
 	}
 	public void show_CB_ins(){
 		if(Chartboost.hasInterstitial(CBLocation.Default)){
-			if(GUI.Button(new Rect(270,380,200,80),"show_ins_ad")){
-				Chartboost.showInterstitial(CBLocation.Default);
-				request_CB_ins();
-			}else{
-				request_CB_ins();
-				gameObject.SendMessage("rotate_ads");
-				if(Chartboost.hasRewardedVideo(CBLocation.Default)){
-					Chartboost.showRewardedVideo(CBLocation.Default);
-				}
+			Chartboost.showInterstitial(CBLocation.Default);
+			request_CB_ins();
+		}else{
+			request_CB_ins();
+			gameObject.SendMessage("rotate_ads");
+			if(Chartboost.hasRewardedVideo(CBLocation.Default)){
+				Chartboost.showRewardedVideo(CBLocation.Default);
 			}
 		}
 	}

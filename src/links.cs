@@ -52,9 +52,10 @@ public class links : MonoBehaviour {
 
 	/// <summary>
 	/// Sets rate_us_link and more_games_link again from plate_form alone, after all Awake calls
-	/// have run.
+	/// have run; iPhone builds keep the App Store links that Awake set.
 	/// </summary>
 	void Start () {
+		if(Application.platform== RuntimePlatform.IPhonePlayer) return;
 
 		if (plate_form == game_for.android) 
 		{

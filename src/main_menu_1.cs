@@ -144,7 +144,7 @@ public class main_menu_1 : MonoBehaviour
 						show_ads ();
 				}
 				level_no = level_no_pressed;
-				level_no = level_no + (mission_no * 15);
+				level_no = level_no + (mission_no * mission_sel_locking.levels_in_mission);
 				GameManager.level_no = level_no;
 				level_selection_panel.SetActive (false);
 				Weapon_Selection.SetActive (true);

@@ -10,7 +10,7 @@ public class mission_sel_locking : MonoBehaviour
 	private void OnEnable ()
 	{
 		levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
-		int missions_unlocked=levels_unlocked/levels_in_mission;
+		int missions_unlocked=(levels_unlocked-1)/levels_in_mission;
 		for (int i=0; i<3; i++) {
 			if(i<=missions_unlocked){
 				mission_unlocked[i].SetActive(true);

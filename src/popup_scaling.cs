@@ -41,6 +41,8 @@ public class popup_scaling : MonoBehaviour {
 
     private bool once;
 
+    private bool effect_once;
+
 	public bool is_sound_depended;
 
 	public AudioClip hit_sound;
@@ -67,6 +69,7 @@ public class popup_scaling : MonoBehaviour {
 			return;
 		}
         once = false;
+        effect_once = false;
         if (next_obj.Length > 0)
         {
             foreach(GameObject obj in next_obj)
@@ -174,9 +177,9 @@ public class popup_scaling : MonoBehaviour {
 
 			// At 30% of the clip, which is 0.6 s for a 2 s sound, the effect is spawned once at
 			// the popup's x and y but at instantiate_z_pos depth.
-			if(incrementStep >= 0.3f && !once)
+			if(incrementStep >= 0.3f && !effect_once)
 			{
-				once = true;
+				effect_once = true;
 				Instantiate(sound_end_effect, new Vector3(transform.position.x, transform.position.y, instantiate_z_pos),  Quaternion.identity);
 
 			}

@@ -153,12 +153,10 @@ public class store_selection : MonoBehaviour {
 			} else {
 				weapon_sel_panel.SetActive(true);
 				gameObject.SetActive(false);
-				Camera.main.SendMessage("Click");
 			}
 		} else {
 			weapon_sel_panel.SetActive(true);
 			gameObject.SetActive(false);
-			Camera.main.SendMessage("Click");
 		}
 		Camera.main.SendMessage("Click");
 	}

@@ -459,6 +459,20 @@ public class LevelEndTests
 			Assert.True(fail.color.a < 0.9f);
 			play.run("wait 1");
 			Assert.Equal(1f, fail.color.a, 2);
+
+			// a popup that follows its hit sound shows what comes after it once the sound is over
+			GameObject stamp = new GameObject("stamp");
+			stamp.AddComponent<AudioSource>();
+			popup_scaling stamp_pop = stamp.AddComponent<popup_scaling>();
+			stamp_pop.curve = Art.curve();
+			stamp_pop.is_sound_depended = true;
+			stamp_pop.hit_sound = Art.clip("stamp_hit", 0.5f);
+			stamp_pop.sound_end_effect = LevelPrefabs.popup_effect;
+			GameObject after_stamp = new GameObject("after_stamp");
+			stamp_pop.next_obj = new GameObject[] { after_stamp };
+			play.run("wait 1");
+			Assert.True(after_stamp.activeSelf);
+			Assert.Equal(1, Engine.all_objects().Count(go => go.name == "popup_effect(Clone)"));
 		}
 	}
 

@@ -76,7 +76,7 @@ public class MenuTests
 			Assert.True(shown(play, "level_selection_panel"));
 
 			play.run("press level_btn_1");
-			Assert.Equal(16, GameManager.level_no);
+			Assert.Equal(31, GameManager.level_no);
 			Assert.True(shown(play, "Weapon_Selection"));
 			Assert.False(shown(play, "level_selection_panel"));
 
@@ -141,6 +141,13 @@ public class MenuTests
 			play.run("click Weapon_Selection prev_weapon_btn_click");
 			Assert.True(shown(play, "gun_3"));
 			Assert.False(shown(play, "gun_1"));
+
+			// a saved weapon that is no gun falls back to the first
+			PlayerPrefs.SetInt("weapon_sel_1", 0);
+			play.run("click Weapon_Selection back_pressed", "click main_menu level_btn_pressed 1");
+			Assert.True(shown(play, "gun_1"));
+			play.run("click Weapon_Selection next_weapon_btn_click");
+			Assert.True(shown(play, "gun_2"));
 		}
 	}
 
@@ -373,6 +380,8 @@ public class MenuTests
 			{
 				Application.platform = RuntimePlatform.IPhonePlayer;
 				Assert.Contains("open url: itms-apps://itunes.apple.com/app/id123", play.run("click adv_panel open_link 123"));
+				new GameObject("iphone_links").AddComponent<links>();
+				Assert.Contains("open url: itms-apps://itunes.apple.com/app/idYOUR_IOS_APP_ID", play.run("wait 0.1", "click main_menu rate_us_btn_pressed"));
 				Application.platform = RuntimePlatform.OSXPlayer;
 				Assert.DoesNotContain("open url", play.run("click adv_panel open_link 123"));
 			}
@@ -421,6 +430,9 @@ public class MenuTests
 			Assert.Contains("ad: facebook interstitial (YOUR_FB_CPM_PLACEMENT)", play.run("click main_menu show_ads"));
 			Assert.Contains("ad: unity video", play.run("click main_menu show_ads"));
 			Assert.Contains("ad: admob interstitial (YOUR_ADMOB_INTERSTITIAL_ID)", play.run("click main_menu show_ads"));
+			string chartboost = play.run("click ads_obj show_CB_ins");
+			Assert.Contains("ad: chartboost interstitial", chartboost);
+			Assert.DoesNotContain("rewarded video", chartboost);
 		}
 	}
 
