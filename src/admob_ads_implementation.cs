@@ -157,11 +157,12 @@ public class admob_ads_implementation : MonoBehaviour {
 	
 	/// <summary>
 	/// Builds a new smart-sized banner at the bottom each time it runs, including the retry
-	/// scheduled 4 s after a failure.
+	/// scheduled 4 s after a failure, and destroys the one it replaces.
 	/// </summary>
 	private void RequestBanner()
 	{
 		string adUnitId = banner_string;
+		if (this.bannerView != null) this.bannerView.Destroy();
 		this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		// Register for ad events.
 		this.bannerView.OnAdLoaded += this.HandleAdLoaded;
@@ -194,7 +195,7 @@ public class admob_ads_implementation : MonoBehaviour {
 		this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
 		this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;
 		this.interstitial.OnAdOpening += this.HandleInterstitialOpened;
-		this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
+		this.interstitial.OnAdClosed += this.HandleInterstitialClosing;
 		this.interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
 		// Load an interstitial ad.
 		this.interstitial.LoadAd(createAdRequest());
@@ -358,11 +359,12 @@ public class admob_ads_implementation : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Destroys whichever interstitial objects exist; either may be null if ads were removed before
-	/// Start requested them.
+	/// Destroys whichever banner and interstitial objects exist; any may be null if ads were removed
+	/// before Start requested them.
 	/// </summary>
 	void OnDestroy()
 	{
+		if (this.bannerView != null) this.bannerView.Destroy();
 		if (this.interstitial != null) {
 			this.interstitial.Destroy();
 		}

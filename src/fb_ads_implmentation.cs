@@ -41,7 +41,8 @@ public class fb_ads_implmentation : MonoBehaviour
 		this.adView.AdViewDidFailWithError = delegate(string error)
 		{
 			this.status_of_banner = "error";
-			if (permit_banner == true) {
+			failed_attempt++;
+			if (permit_banner == true && failed_attempt < max_failed_attempt) {
 				Invoke ("request_fb_banner", 4f);
 			}
 			this.debug_information = "loading_failed-" + failed_attempt;
@@ -86,6 +87,7 @@ public class fb_ads_implmentation : MonoBehaviour
 
 	public void remove_fb_banner()
 	{
+		CancelInvoke("request_fb_banner");
 		this.adView.Dispose();
 	}
 

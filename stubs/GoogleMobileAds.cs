@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plug-in (not the real AdMob SDK): every load is answered at once with a test ad, and showing one prints it.
+// Stand-in for the Google Mobile Ads plug-in (not the real AdMob SDK): every load is answered at once with a test ad (an interstitial's with a failure while no_fill is set), and showing one prints it.
 using System;
 using UnityEngine;
 
@@ -83,6 +83,12 @@ namespace GoogleMobileAds.Api
 
 		public void Hide() { change_visibility(false); }
 
+		public void Destroy()
+		{
+			loaded = false;
+			Engine.print_line("ad: admob banner destroyed (" + ad_unit_id + ")");
+		}
+
 		void change_visibility(bool value)
 		{
 			Engine.print_line("ad: admob banner " + (value ? "shown" : "hidden") + " (" + ad_unit_id + ", " + position + ")");
@@ -97,6 +103,9 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
+		// the network has no interstitial to give
+		public static bool no_fill;
+
 		string ad_unit_id;
 		bool loaded;
 		bool destroyed;
@@ -106,6 +115,11 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			if (destroyed) return;
+			if (no_fill)
+			{
+				if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				return;
+			}
 			loaded = true;
 			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
 		}

@@ -426,6 +426,14 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { Engine.add_invoke(this, methodName, time, -1f); }
+
+		public void CancelInvoke(string methodName)
+		{
+			foreach (Engine.InvokeEntry e in Engine.invokes)
+			{
+				if (e.owner == this && e.method == methodName) e.cancelled = true;
+			}
+		}
 	}
 
 	public enum Space { World = 0, Self = 1 }

@@ -441,7 +441,11 @@ public class MenuTests
 	{
 		using (Play play = new Play("first_time=1"))
 		{
-			play.run("click main_menu show_ads", "click main_menu show_ads", "click main_menu show_ads");
+			play.run("click main_menu show_ads", "click main_menu show_ads");
+			GoogleMobileAds.Api.InterstitialAd.no_fill = true;
+			// the AdMob interstitial is shown, and the one it loads to follow finds none
+			Assert.Contains("ad: admob interstitial", play.run("click main_menu show_ads"));
+			GoogleMobileAds.Api.InterstitialAd.no_fill = false;
 			Assert.Contains("ad: facebook interstitial", play.run("click main_menu show_ads"));
 			Assert.Contains("ad: unity video", play.run("click main_menu show_ads"));
 			string passed = play.run("click main_menu show_ads");
