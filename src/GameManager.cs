@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
     }
     public void send_msg_for_game_end()
     {
-        base.gameObject.SendMessage("game_is_ended", is_game_status);
+        gameObject.SendMessage("game_is_ended", is_game_status);
     }
 
     public void player_dead()

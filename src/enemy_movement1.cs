@@ -56,9 +56,9 @@ public class enemy_movement1 : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        anim = base.GetComponentInChildren<Animator>();
-        navmesh = base.GetComponent<NavMeshAgent>();
-        en_dam = base.gameObject.GetComponent<enemy_damage>();
+        anim = GetComponentInChildren<Animator>();
+        navmesh = GetComponent<NavMeshAgent>();
+        en_dam = gameObject.GetComponent<enemy_damage>();
         pos_dest = GameObject.FindGameObjectWithTag("dest_wand").GetComponent<position_distributor>();
         player_look_pos = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
 
@@ -89,7 +89,7 @@ public class enemy_movement1 : MonoBehaviour
         if (counter >= 5)
         {
             counter = 0;
-            float dist = Vector3.Distance(base.transform.position, target_point_wand);
+            float dist = Vector3.Distance(transform.position, target_point_wand);
             if (dist <= 1f && !seeing_around && !firing_mode_activated)
             {
                 navmesh.ResetPath();
@@ -152,7 +152,7 @@ public class enemy_movement1 : MonoBehaviour
         if (counter_firing_mode >= 5)
         {
             counter_firing_mode = 0;
-            float dist_fired = Vector3.Distance(base.transform.position, target_point_firing);
+            float dist_fired = Vector3.Distance(transform.position, target_point_firing);
             if (dist_fired <= 1f && !crouching && target_transform_for_firing != null)
             {
                 navmesh.ResetPath();
@@ -205,10 +205,10 @@ public class enemy_movement1 : MonoBehaviour
             if (pillar_bool)
             {
                 counter_pillar = 0;
-                float dist_pillar = Vector3.Distance(base.transform.position, rec_pos_pillar.position);
+                float dist_pillar = Vector3.Distance(transform.position, rec_pos_pillar.position);
                 if (dist_pillar < 2f && pillar_bool)
                 {
-                    base.gameObject.transform.LookAt(player_look_pos);
+                    gameObject.transform.LookAt(player_look_pos);
                     navmesh.ResetPath();
                     navmesh.Stop();
                     anim.SetBool("after_pillar_run", false);
@@ -231,7 +231,7 @@ public class enemy_movement1 : MonoBehaviour
                 print("print for fire, for pillar");
                 if (firsttime_look_towards_player_bool)
                 {
-                    base.gameObject.transform.LookAt(player_look_pos);
+                    gameObject.transform.LookAt(player_look_pos);
                     firsttime_look_towards_player_bool = false;
                 }
 
@@ -265,7 +265,7 @@ public class enemy_movement1 : MonoBehaviour
             {
                 if (firsttime_look_towards_player_bool)
                 {
-                    base.gameObject.transform.LookAt(player_look_pos);
+                    gameObject.transform.LookAt(player_look_pos);
                     firsttime_look_towards_player_bool = false;
                 }
 

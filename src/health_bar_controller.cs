@@ -10,7 +10,7 @@ public class health_bar_controller : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
     {
-        fg_image_bar = base.gameObject.GetComponent<Image>();
+        fg_image_bar = gameObject.GetComponent<Image>();
 	}
 
     public void change_health(int health_value)

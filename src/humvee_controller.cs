@@ -26,7 +26,7 @@ public class humvee_controller : MonoBehaviour
         max_start_pos = start_pos_script.trasn.Length;
         max_end_pos = end_pos_script.trasn.Length;
 
-        agent = base.gameObject.GetComponent<NavMeshAgent>();
+        agent = gameObject.GetComponent<NavMeshAgent>();
 
         int tempor;
         if (my_pos_id == -1 || my_pos_id >= max_end_pos)
@@ -59,7 +59,7 @@ public class humvee_controller : MonoBehaviour
             if (counter >= 5)
             {
                 counter = 0;
-                float dist_calc = Vector3.Distance(base.transform.position, target_point);
+                float dist_calc = Vector3.Distance(transform.position, target_point);
                 if (dist_calc <= stopping_distance)
                 {
                     agent.Stop();
@@ -84,13 +84,13 @@ public class humvee_controller : MonoBehaviour
             GameManager.humvee_destroyed += 1;
             if (destroyed_car != null)
             {
-                GameObject des_car = Instantiate(destroyed_car, base.transform.position, Quaternion.identity);
-                des_car.transform.localEulerAngles = base.transform.localEulerAngles;
-                Destroy(base.gameObject);
+                GameObject des_car = Instantiate(destroyed_car, transform.position, Quaternion.identity);
+                des_car.transform.localEulerAngles = transform.localEulerAngles;
+                Destroy(gameObject);
             }
             else
             {
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }
@@ -104,21 +104,21 @@ public class humvee_controller : MonoBehaviour
             GameManager.humvee_destroyed += 1;
             if (destroyed_car != null)
             {
-                GameObject des_car = Instantiate(destroyed_car, base.transform.position, Quaternion.identity);
-                des_car.transform.localEulerAngles = base.transform.localEulerAngles;
+                GameObject des_car = Instantiate(destroyed_car, transform.position, Quaternion.identity);
+                des_car.transform.localEulerAngles = transform.localEulerAngles;
                 if (air_strike_explosion != null)
                 {
-                    Instantiate(air_strike_explosion, base.transform.position, Quaternion.identity);
+                    Instantiate(air_strike_explosion, transform.position, Quaternion.identity);
                 }
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
             else
             {
                 if (air_strike_explosion != null)
                 {
-                    Instantiate(air_strike_explosion, base.transform.position, Quaternion.identity);
+                    Instantiate(air_strike_explosion, transform.position, Quaternion.identity);
                 }
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }

@@ -22,14 +22,14 @@ public class player_bullet_mover : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        base.transform.LookAt(target);
+        transform.LookAt(target);
 	}
 	
 	// Update is called once per frame
 	void Update () 
     {
         //move the object
-        if (base.transform.position == target)
+        if (transform.position == target)
         {
             //reached its destination
             if (target_object != null)
@@ -48,6 +48,6 @@ public class player_bullet_mover : MonoBehaviour
             Destroy(gameObject);
         }
 
-        base.transform.position = Vector3.MoveTowards(base.transform.position, target, 300f * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, target, 300f * Time.deltaTime);
 	}
 }
