@@ -49,7 +49,7 @@ public class Gun : MonoBehaviour {
 			target_object.SendMessage("explode_barrel", SendMessageOptions.DontRequireReceiver);
 		}
 
-		GameObject bullet_obj = (GameObject)Instantiate(bullet, transform.position, Quaternion.identity);
+		GameObject bullet_obj = Instantiate(bullet, transform.position, Quaternion.identity);
 		player_bullet_mover mover = bullet_obj.GetComponent<player_bullet_mover>();
 		mover.target = target;
 		mover.target_object = target_object;

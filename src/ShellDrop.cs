@@ -44,7 +44,7 @@ public class ShellDrop : MonoBehaviour
 
 		if(ParticleHit)
 		{
-			GameObject particle = (GameObject)Instantiate(ParticleHit, transform.position, transform.rotation);
+			GameObject particle = Instantiate(ParticleHit, transform.position, transform.rotation);
 			// The spawned effect is removed after 3 seconds.
 			Destroy(particle, 3);
         }

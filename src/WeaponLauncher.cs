@@ -16,7 +16,7 @@ public class WeaponLauncher : MonoBehaviour {
 			return;
 		}
 		next_fire_time = Time.time + fire_interval;
-		GameObject missile_obj = (GameObject)Instantiate(missile, transform.position, transform.rotation);
+		GameObject missile_obj = Instantiate(missile, transform.position, transform.rotation);
 		missile_obj.GetComponent<Rigidbody>().velocity = transform.forward * speed;
 	}
 }

@@ -58,10 +58,10 @@ public class dummy_graphics : MonoBehaviour {
             GameObject bullet_spawn;
             if (bullet_manager.Instance.should_golden_bullet())
             {
-                bullet_spawn = (GameObject)Instantiate(golden_bullet, transform.position, Quaternion.identity);
+                bullet_spawn = Instantiate(golden_bullet, transform.position, Quaternion.identity);
             }
             else {
-                bullet_spawn = (GameObject)Instantiate(simple_bullet, transform.position, Quaternion.identity);
+                bullet_spawn = Instantiate(simple_bullet, transform.position, Quaternion.identity);
             }
 
             bullet_spawn.SendMessage("set_final_target", final_hit.point);

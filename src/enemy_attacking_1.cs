@@ -74,7 +74,7 @@ public class enemy_attacking_1 : MonoBehaviour {
 						animtor_obj.transform.LookAt(player_transform.position);
 						if(!golden_effect_controller.is_golden_bullet){
 							GameObject temp_bullet;
-							temp_bullet=Instantiate(bullet_prefab,bullet_fire_pos.position,Quaternion.identity) as GameObject;
+							temp_bullet=Instantiate(bullet_prefab,bullet_fire_pos.position,Quaternion.identity);
 							enemy_bullet_mover temp_mover=temp_bullet.GetComponent<enemy_bullet_mover>();
 							temp_mover.target=new Vector3(cam_transform.position.x+Random.Range(-2,2),cam_transform.position.y+Random.Range(-1.5F,0.5f),cam_transform.position.z);
 							bullet_count++;

@@ -126,7 +126,7 @@ public class enemy_controller : MonoBehaviour {
 			if(current_animation==animations[5]){
 				if(!golden_effect_controller.is_golden_bullet){
 					GameObject temp_bullet;
-					temp_bullet=Instantiate(bullet_prefab,bullet_fire_pos.position,Quaternion.identity) as GameObject;
+					temp_bullet=Instantiate(bullet_prefab,bullet_fire_pos.position,Quaternion.identity);
 					enemy_bullet_mover temp_mover=temp_bullet.GetComponent<enemy_bullet_mover>();
 					temp_mover.target=new Vector3(cam_transform.position.x+Random.Range(-2,2),cam_transform.position.y+Random.Range(-1.5F,0.5f),cam_transform.position.z);
 					bullet_count++;

@@ -83,7 +83,7 @@ public class enemy_damage : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_you_spotted");
 		}
 
-		GameObject dead_rag_doll_is = (GameObject)Instantiate(dead_rag_doll, transform.position, transform.rotation);
+		GameObject dead_rag_doll_is = Instantiate(dead_rag_doll, transform.position, transform.rotation);
 		if(dead_rag_doll_is != null){
 			dead_rag_doll_is.SendMessage("texture_is", text_no);
 		}

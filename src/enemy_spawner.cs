@@ -165,7 +165,7 @@ public class enemy_spawner : MonoBehaviour {
 		} else {
 			// if number to generate greater than 0, than create them
 			if(number_to_generate > 0){
-				GameObject gen_is = (GameObject)Instantiate(enemy_soldier_prefab, 
+				GameObject gen_is = Instantiate(enemy_soldier_prefab, 
 										start_positions_script.array_enemy_pos[start_rand].position, Quaternion.identity);
 				gen_is.SendMessage("start_shooting", SendMessageOptions.DontRequireReceiver);
 				gen_is.SendMessage("my_spawn_id", start_rand);
@@ -207,7 +207,7 @@ public class enemy_spawner : MonoBehaviour {
 	// to generate humvee
 	public void make_humvee(){
 		if(humvee_prefab != null){
-			GameObject humvee_obj = (GameObject)Instantiate(humvee_prefab, start_pos_script.trasn[humvee_rand_pos].position, Quaternion.identity);
+			GameObject humvee_obj = Instantiate(humvee_prefab, start_pos_script.trasn[humvee_rand_pos].position, Quaternion.identity);
 			humvee_obj.SendMessage("set_spawn_id", humvee_rand_pos);
 			humvee_rand_pos++;
 			if(humvee_rand_pos >= max_humvee_start_pos){
@@ -219,7 +219,7 @@ public class enemy_spawner : MonoBehaviour {
 	// to generate helis
 	public void make_heli(){
 		if(heli_prefab != null){
-			GameObject heli_obj = (GameObject)Instantiate(heli_prefab, heli_start_pos.trasn[ran_heli_start_pos].position, Quaternion.identity);
+			GameObject heli_obj = Instantiate(heli_prefab, heli_start_pos.trasn[ran_heli_start_pos].position, Quaternion.identity);
 			heli_obj.SendMessage("my_spawn_id", ran_heli_start_pos);
 			ran_heli_start_pos++;
 			if(ran_heli_start_pos >= max_heli_start_pos){

@@ -83,7 +83,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 		if(!has_rocket){
 			if(Time.time > next_fire_time + fire_rate){
 				next_fire_time = Time.time;
-				GameObject bullet_gen_is = (GameObject)Instantiate(bullet_prefab, bullet_pos.position, Quaternion.identity);
+				GameObject bullet_gen_is = Instantiate(bullet_prefab, bullet_pos.position, Quaternion.identity);
 				enemy_bullet_mover mover_script = bullet_gen_is.GetComponent<enemy_bullet_mover>();
 				mover_script.target = new Vector3(player_pos.x + Random.Range(0, 4), 
 				                                  player_pos.y + Random.Range(0, 4), player_pos.z);
@@ -92,7 +92,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 			if(!fire_rocket_on){
 				if(Time.time > next_fire_time + fire_rate){
 					next_fire_time = Time.time;
-					GameObject bullet_gen_is = (GameObject)Instantiate(bullet_prefab, bullet_pos.position, Quaternion.identity);
+					GameObject bullet_gen_is = Instantiate(bullet_prefab, bullet_pos.position, Quaternion.identity);
 					enemy_bullet_mover mover_script = bullet_gen_is.GetComponent<enemy_bullet_mover>();
 					mover_script.target = new Vector3(player_pos.x + Random.Range(0, 4), 
 					                                  player_pos.y + Random.Range(0, 4), player_pos.z);
@@ -106,7 +106,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 			} else {
 				if(Time.time > next_fire_time + fire_rate){
 					next_fire_time = Time.time;
-					GameObject bullet_gen_is = (GameObject)Instantiate(rocket_prefab, bullet_pos.position, Quaternion.identity);
+					GameObject bullet_gen_is = Instantiate(rocket_prefab, bullet_pos.position, Quaternion.identity);
 					enemy_bullet_mover mover_script = bullet_gen_is.GetComponent<enemy_bullet_mover>();
 					mover_script.target = new Vector3(player_pos.x + Random.Range(0, 4), 
 					                                  player_pos.y + Random.Range(0, 4), player_pos.z);

@@ -63,7 +63,7 @@ public class store_item_controller : MonoBehaviour {
 				player_pos=Camera.main.transform.position;
 			}
 			GameObject temp_obj;
-			temp_obj=Instantiate(jet,new Vector3(player_pos.x-10,player_pos.y-2,player_pos.z),Quaternion.identity) as GameObject;
+			temp_obj=Instantiate(jet,new Vector3(player_pos.x-10,player_pos.y-2,player_pos.z),Quaternion.identity);
 			temp_obj.transform.LookAt(player_pos);
 
 			consume_air_strike();	

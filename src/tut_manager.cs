@@ -33,7 +33,7 @@ public class tut_manager : MonoBehaviour {
 		GameObject[] soldiers = GameObject.FindGameObjectsWithTag ("enemy_soldier");
 		foreach (GameObject g in soldiers) {
 			if(g != null){
-				GameObject temp_obj = Instantiate(enemy_hint_obj, main_camera_obj.transform.position, Quaternion.identity) as GameObject;
+				GameObject temp_obj = Instantiate(enemy_hint_obj, main_camera_obj.transform.position, Quaternion.identity);
 				temp_obj.SendMessage("get_enemy_obj", g);
 
 			}
