@@ -508,16 +508,6 @@ public class InGameGUI : MonoBehaviour {
     public void refresh_values()
     {
         store_controller.calculate_variable_values();
-
-        int current_rocket_value = PlayerPrefs.GetInt("saved_missiles", 0);
-
-        if(current_rocket_value > last_saved_missile_count && rocket_launcher_obj != null)
-        {
-            int rockets_to_substract = current_rocket_value - last_saved_missile_count;
-        }
-        else if(rocket_launcher_obj != null)
-        {
-        }
     }
 
     /// <summary>
@@ -568,9 +558,6 @@ public class InGameGUI : MonoBehaviour {
             {
                 this.rate_us_panel.SetActive(false);
                 share_us_panel.SetActive(false);
-                if (level_no != 1)
-                {
-                }
             }
             
 	}

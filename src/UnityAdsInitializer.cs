@@ -22,9 +22,7 @@ public class UnityAdsInitializer : MonoBehaviour
 		// should surround Unity Ads code with appropriate #ifdef directives,
 		// or other harness code to ensure the code is usable on the intended
 		// platform.
-		string gameId = null;
-		
-		gameId = androidGameId;
+		string gameId = androidGameId;
         // The isInitialized check stops a second Initialize if this component runs again or sits
         // on more than one object.
         if (Advertisement.isSupported && !Advertisement.isInitialized) {

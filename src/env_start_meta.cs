@@ -44,8 +44,7 @@ public class env_start_meta : MonoBehaviour
                 RenderSettings.fogDensity = Random.Range(fog_intial_value, fog_final_value);
                 if (GameObject.FindGameObjectWithTag("env") != null)
                 {
-                    bool t = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog;
-                    if (t)
+                    if (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog)
                     {
                         RenderSettings.fogDensity = fog_intial_value;
                     }
@@ -74,8 +73,7 @@ public class env_start_meta : MonoBehaviour
                 RenderSettings.fogDensity = Random.Range(fog_intial_value, fog_final_value);
                 if (GameObject.FindGameObjectWithTag("env") != null)
                 {
-                    bool t = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog;
-                    if (t)
+                    if (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog)
                     {
                         RenderSettings.fogDensity = fog_intial_value;
                     }

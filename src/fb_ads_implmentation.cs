@@ -16,8 +16,6 @@ public class fb_ads_implmentation : MonoBehaviour
 
 	private bool permit_banner = true;
 
-	static AudienceNetwork.FBAdViewBridgeCallback cw;
-
 	void Awake()
 	{
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;

@@ -26,14 +26,11 @@ public class game_data : Singleton<game_data> {
 	
 	
 	public int get_ist_weapon_no(){
-		int temp_no = 1;
-		
 		if(!PlayerPrefs.HasKey("weapon_sel_1")){
 			PlayerPrefs.SetInt("weapon_sel_1", 1);
 		}
 		
-		temp_no = PlayerPrefs.GetInt("weapon_sel_1");
-		return temp_no;
+		return PlayerPrefs.GetInt("weapon_sel_1");
 	}
 	
 	public void set_ist_weapon_no(int weapon_number){

@@ -33,7 +33,6 @@ public class game_starter : MonoBehaviour
     {
         if (play_it_is)
         {
-            GameManager play_it = Camera.main.GetComponent<GameManager>();
             return;
         }
         level_no = GameManager.level_no;

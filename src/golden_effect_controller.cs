@@ -105,21 +105,18 @@ public class golden_effect_controller : MonoBehaviour {
             final_gb.SendMessage("damage_is", 10000f);
         }
 
+        // Normal speed is restored before the hit sound plays and the camera is handed back.
+        Time.timeScale = 1;
+
+        this.gameObject.SendMessage("play_hit_sound");
+        stop_cam_nullparent();
+
+        if (zoom_panel != null)
         {
-
-            // Normal speed is restored before the hit sound plays and the camera is handed back.
-            Time.timeScale = 1;
-
-            this.gameObject.SendMessage("play_hit_sound");
-            stop_cam_nullparent();
-
-            if (zoom_panel != null)
-            {
-                zoom_panel.SetActive(true);
-            }
-
-            Destroy(this.gameObject);
+            zoom_panel.SetActive(true);
         }
+
+        Destroy(this.gameObject);
     }
 
     public void start_moving() {

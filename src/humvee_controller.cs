@@ -71,9 +71,6 @@ public class humvee_controller : MonoBehaviour
                 }
             }
         }
-        else
-        {
-        }
 	}
 
     public void explode()

@@ -16,7 +16,7 @@ public class on_barrel_explode : MonoBehaviour
 
     public void explode_barrel()
     {
-        GameObject inst_destroy = Instantiate(destroy_prefab, transform.position, transform.rotation);
+        Instantiate(destroy_prefab, transform.position, transform.rotation);
         StartCoroutine(check_and_strike());
     }
 

@@ -56,10 +56,9 @@ public class store_selection : MonoBehaviour {
 	public void play_btn_pressed(){
 		if(true == is_game_play){
 			GameManager my_l = FindObjectOfType(typeof(GameManager)) as GameManager;
-			bool ge = my_l.is_game_ended();
 			// Once the game has ended, the panel goes on to loading instead of back to the
 			// previous panel.
-			if(true == ge){
+			if(true == my_l.is_game_ended()){
 				gameObject.SetActive(false);
 				loading_panel.SetActive(true);
 				loading_panel.SendMessage("start_loading_loaded");
