@@ -80,7 +80,7 @@ public class InGameGUI : MonoBehaviour {
 
 	private int soldier_killed;
 
-	private int infantry_units_killed;
+	private int humvee_destroyed;
 
     private int heli_destroyed;
 
@@ -376,14 +376,14 @@ public class InGameGUI : MonoBehaviour {
     public void calculate_scores()
     {
         soldier_killed = GameManager.soldier_killed;
-        infantry_units_killed = GameManager.humvee_destroyed;
+        humvee_destroyed = GameManager.humvee_destroyed;
         heli_destroyed = GameManager.heli_destroyed;
 
         // The integer Range excludes its maximum, so each soldier is worth 4 to 7 coins. For
         // example, 5 soldiers at 6, 2 humvees and 1 helicopter give 30 + 10 + 10 = 50.
         int rand_coins = UnityEngine.Random.Range(4, 8);
 
-        total_coins = (soldier_killed * rand_coins) + (infantry_units_killed * 5) + (heli_destroyed * 10);
+        total_coins = (soldier_killed * rand_coins) + (humvee_destroyed * 5) + (heli_destroyed * 10);
 
         // Coins and progress are saved only on a win; a loss shows the fail panel and stores
         // nothing.
@@ -601,8 +601,8 @@ public class InGameGUI : MonoBehaviour {
         // The flag is stored first, so the share prompt is not offered on later game ends.
         PlayerPrefs.SetInt("share_us_propmt", 1);
         // FindObjectOfType returns the first active Share it finds in the scene.
-        Share obj = FindObjectOfType(typeof(Share)) as Share;
-        obj.share_game();
+        Share share_script = FindObjectOfType(typeof(Share)) as Share;
+        share_script.share_game();
         share_add_coins();
         share_us_panel.SetActive(false);
         share_added_coins.SetActive(true);
@@ -610,8 +610,8 @@ public class InGameGUI : MonoBehaviour {
 
     public void simple_share()
     {
-        Share obj = FindObjectOfType(typeof(Share)) as Share;
-        obj.share_game();
+        Share share_script = FindObjectOfType(typeof(Share)) as Share;
+        share_script.share_game();
     }
 
     public void share_close_btn()

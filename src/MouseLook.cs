@@ -46,7 +46,7 @@ public class MouseLook : MonoBehaviour {
 	/// <summary>
 	/// False during the intro swing; once true, touch control runs and the intro never repeats.
 	/// </summary>
-	bool is_flag_ignore_limit = false;
+	bool is_intro_over = false;
 	
 	float start_x_rot_value;
 	
@@ -66,7 +66,7 @@ public class MouseLook : MonoBehaviour {
 	array_start_pos start_positions_script;
 	
 	void Awake () {
-	is_flag_ignore_limit = false;
+	is_intro_over = false;
 	start_x_rot_value = 35f;
 	}
 	
@@ -106,7 +106,7 @@ public class MouseLook : MonoBehaviour {
 	if(gui_script.Mode != 0)
 	{return;}
 	
-	if(is_flag_ignore_limit == false)
+	if(is_intro_over == false)
 	{
 		// At 300 degrees per second and a 0.02 s step, the target moves 6 degrees per step, so it
 		// goes from 0 to 35 in six steps; MoveTowards lands exactly on the target, and the
@@ -121,7 +121,7 @@ public class MouseLook : MonoBehaviour {
 		// Ends the intro and restores the saved limits; the return below skips the temp clamp for
 		// this step.
 		if(rotationXtemp == start_x_rot_value) {
-		is_flag_ignore_limit = true;
+		is_intro_over = true;
 		minimumX = x_min_limit;
 		maximumX = x_max_limit;
 		minimumY = y_min_limit;

@@ -199,10 +199,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		coins_count = GameObject.FindGameObjectWithTag ("nec").GetComponent<nec_selection> ().coins_count;
 	}
 
-	public void get_callback_gameobject (GameObject obj_name)
+	public void get_callback_gameobject (GameObject callback_obj)
 	{
-		if (obj_name != null) {
-			gameobject_to_call_back = obj_name;
+		if (callback_obj != null) {
+			gameobject_to_call_back = callback_obj;
 		}
 	}
 

@@ -86,8 +86,8 @@ public class weapon_selection : MonoBehaviour {
 
 	public void show_total_coins(){
 		// Delegates to the first show_values component found in the scene.
-		show_values _temp = FindObjectOfType(typeof(show_values)) as show_values;
-		_temp.show();
+		show_values show_values_script = FindObjectOfType(typeof(show_values)) as show_values;
+		show_values_script.show();
 	}
 
 	/// <summary>

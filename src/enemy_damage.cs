@@ -76,8 +76,8 @@ public class enemy_damage : MonoBehaviour {
 		}
 		gameObject.tag = "dead_soldier";
 		GameManager.soldier_killed++;
-		InGameGUI script = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
-		script.update_soldier_killed();
+		InGameGUI gui_script = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
+		gui_script.update_soldier_killed();
 
 		if(GameObject.FindGameObjectWithTag("interactive_sound") != null){
 			GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_you_spotted");

@@ -33,7 +33,7 @@ public class enemy_movement1 : MonoBehaviour
 
     int fifteen_times;
 
-    bool is_firing_mode_already_on = true;
+    bool is_first_firing_mode = true;
 
     bool firing_mode_activated = false;
 
@@ -351,10 +351,10 @@ public class enemy_movement1 : MonoBehaviour
             anim.SetBool("scared_run", true);
         }
 
-        if (is_firing_mode_already_on)
+        if (is_first_firing_mode)
         {
             get_destination_position_script(); //next we get the script of the section of firing
-            is_firing_mode_already_on = false;
+            is_first_firing_mode = false;
             firsttime_look_towards_player_bool = true;
 
             dest_positions_script.get_random_position_for_firing(this, recieve_pos_firing);

@@ -9,9 +9,9 @@ public class env_component_toner : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MeshRenderer[] MeshList = FindObjectsOfType(typeof(MeshRenderer)) as MeshRenderer[];
+		MeshRenderer[] mesh_renderers = FindObjectsOfType(typeof(MeshRenderer)) as MeshRenderer[];
 
-		foreach (MeshRenderer child in MeshList)
+		foreach (MeshRenderer child in mesh_renderers)
 		{
 			child.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 			child.receiveShadows = false;
@@ -24,9 +24,9 @@ public class env_component_toner : MonoBehaviour {
 
 		// This second pass catches MeshColliders on objects that have no MeshRenderer, which the
 		// loop above never visits.
-		MeshCollider[] MeshList1 = FindObjectsOfType(typeof(MeshCollider)) as MeshCollider[];
+		MeshCollider[] mesh_colliders = FindObjectsOfType(typeof(MeshCollider)) as MeshCollider[];
 
-		foreach (MeshCollider child in MeshList1)
+		foreach (MeshCollider child in mesh_colliders)
 		{
 			Destroy(child);
 		}

@@ -9,13 +9,13 @@ public class fb_interstital: MonoBehaviour
 	private bool isLoaded;
 
 	public string fb_ins_cpm = string.Empty;
-	private string error = "asad";
+	private string cpm_ins_status = "asad";
 
 	private InterstitialAd cpm_ins;
 	private bool cpm_ins_loaded;
 
 	public string fb_ins_fill = string.Empty;
-	private string error1="asad";
+	private string fill_ins_status="asad";
 	private InterstitialAd fill_ins;
 	private bool fill_ins_loaded;
 
@@ -98,20 +98,20 @@ public class fb_interstital: MonoBehaviour
 			this.cpm_ins.Register (this.gameObject);
 			this.cpm_ins.InterstitialAdDidLoad = delegate() {
 				this.cpm_ins_loaded = true;
-				this.error = "loaded";
+				this.cpm_ins_status = "loaded";
 
 			};
 			this.cpm_ins.InterstitialAdDidFailWithError = delegate(string error) {
 				counter++;
-				this.error = "loading_error-" + counter;
+				this.cpm_ins_status = "loading_error-" + counter;
 			};
 			this.cpm_ins.InterstitialAdWillLogImpression = delegate() {
-				this.error = "impression_logged";
+				this.cpm_ins_status = "impression_logged";
 				this.cpm_ins_loaded = false;
 				Invoke ("request_fb_cpm_ins", 0.1f);
 			};
 			this.cpm_ins.InterstitialAdDidClick = delegate() {
-				this.error = "clicked";
+				this.cpm_ins_status = "clicked";
 
 			};
 
@@ -125,20 +125,20 @@ public class fb_interstital: MonoBehaviour
 			this.fill_ins.Register (this.gameObject);
 			this.fill_ins.InterstitialAdDidLoad = delegate() {
 				this.fill_ins_loaded = true;
-				this.error1 = "loaded";
+				this.fill_ins_status = "loaded";
 
 			};
 			this.fill_ins.InterstitialAdDidFailWithError = delegate(string error) {
 				counter++;
-				this.error1 = "loading_error-" + counter;
+				this.fill_ins_status = "loading_error-" + counter;
 			};
 			this.fill_ins.InterstitialAdWillLogImpression = delegate() {
-				this.error = "impression_logged";
+				this.cpm_ins_status = "impression_logged";
 				this.fill_ins_loaded = false;
 				Invoke ("request_fb_fill_ins", 0.1f);
 			};
 			this.fill_ins.InterstitialAdDidClick = delegate() {
-				this.error1 = "clicked";
+				this.fill_ins_status = "clicked";
 
 			};
 

@@ -109,11 +109,11 @@ public class game_starter : MonoBehaviour
         gui_script.Mode = -1;
 
         
-        foreach (GameObject pp in start_objs)
+        foreach (GameObject start_obj in start_objs)
         {
-            if (pp != null)
+            if (start_obj != null)
             {
-                pp.SetActive(false);
+                start_obj.SetActive(false);
             }
         }
         level_show_text.text = level_no.ToString();
@@ -155,11 +155,11 @@ public class game_starter : MonoBehaviour
             }
         }
 
-        foreach (GameObject pp in start_objs)
+        foreach (GameObject start_obj in start_objs)
         {
-            if (pp != null)
+            if (start_obj != null)
             {
-                pp.SetActive(true);
+                start_obj.SetActive(true);
             }
         }
 

@@ -15,18 +15,18 @@ public class health_bar_controller : MonoBehaviour
 
     public void change_health(int health_value)
     {
-        float dummy_val = health_value / 100f;
+        float health_fraction = health_value / 100f;
 
-        dummy_val = Mathf.Clamp01(dummy_val);
+        health_fraction = Mathf.Clamp01(health_fraction);
 
-        float dummy_val_for_transform = (1f - dummy_val);
+        float fg_position_x = (1f - health_fraction);
 
-        dummy_val_for_transform = dummy_val_for_transform + (dummy_val_for_transform * 0.5f);
+        fg_position_x = fg_position_x + (fg_position_x * 0.5f);
 
-        dummy_val_for_transform = dummy_val_for_transform * -1;
+        fg_position_x = fg_position_x * -1;
 
-        fg_object.transform.localScale = new Vector3(dummy_val,1f,1f);
-        fg_object.transform.localPosition = new Vector3(dummy_val_for_transform, 0f, 0f);
+        fg_object.transform.localScale = new Vector3(health_fraction,1f,1f);
+        fg_object.transform.localPosition = new Vector3(fg_position_x, 0f, 0f);
 
     }
 

@@ -28,19 +28,19 @@ public class humvee_controller : MonoBehaviour
 
         agent = gameObject.GetComponent<NavMeshAgent>();
 
-        int tempor;
+        int end_pos_index;
         if (my_pos_id == -1 || my_pos_id >= max_end_pos)
         {
-            tempor = Random.Range(0, max_end_pos);
+            end_pos_index = Random.Range(0, max_end_pos);
         }
         else
         {
-            tempor = my_pos_id;
+            end_pos_index = my_pos_id;
         }
         
-        agent.SetDestination(end_pos_script.trasn[tempor].position);
+        agent.SetDestination(end_pos_script.trasn[end_pos_index].position);
 
-        target_point = end_pos_script.trasn[tempor].position;
+        target_point = end_pos_script.trasn[end_pos_index].position;
 
         agent.speed = Random.Range(7f, 9f);
 

@@ -11,7 +11,7 @@ public class position_distributor : MonoBehaviour {
 	private int counter_wand;
 
 	private Transform[] attacking_positions ;
-	private bool[] attacking_free_poses;
+	private bool[] pos_free_lock_attacking;
 	private int counter_attack_pos;
 
 	private int counter;
@@ -32,7 +32,7 @@ public class position_distributor : MonoBehaviour {
 			temp_counter ++;
 		}
 
-		attacking_free_poses = new bool[attacking_positions.Length];
+		pos_free_lock_attacking = new bool[attacking_positions.Length];
 	}
 
 	void Update () {
@@ -75,7 +75,7 @@ public class position_distributor : MonoBehaviour {
 	public void get_random_attacking_pos_2(enemy_attacking_1 attack_script, int recieve){
 		counter_attack_pos = Random.Range(0, attacking_positions.Length);
 		counter = 1;
-		while(attacking_free_poses[counter_attack_pos] == true && counter_attack_pos != recieve && counter <=4){
+		while(pos_free_lock_attacking[counter_attack_pos] == true && counter_attack_pos != recieve && counter <=4){
 			counter ++;
 			counter_attack_pos = Random.Range(0, attacking_positions.Length);
 		}
@@ -86,10 +86,10 @@ public class position_distributor : MonoBehaviour {
 		}
 		
 		if(recieve != -1){
-			attacking_free_poses[recieve] = false;
+			pos_free_lock_attacking[recieve] = false;
 		}
 		
-		attacking_free_poses[counter_attack_pos] = true;
+		pos_free_lock_attacking[counter_attack_pos] = true;
 		
 		attack_script.next_pos_is(attacking_positions[counter_attack_pos], counter_attack_pos);
 	}
@@ -98,16 +98,16 @@ public class position_distributor : MonoBehaviour {
 		yield return null;
 
 		counter_attack_pos = Random.Range(0, attacking_positions.Length);
-		while(attacking_free_poses[counter_attack_pos] == true && counter_attack_pos != recieve){
+		while(pos_free_lock_attacking[counter_attack_pos] == true && counter_attack_pos != recieve){
 			counter_attack_pos = Random.Range(0, attacking_positions.Length);
 			yield return null;
 		}
 		
 		if(recieve != -1){
-			attacking_free_poses[recieve] = false;
+			pos_free_lock_attacking[recieve] = false;
 		}
 		
-		attacking_free_poses[counter_attack_pos] = true;
+		pos_free_lock_attacking[counter_attack_pos] = true;
 		
 		attack_script.next_pos_is(attacking_positions[counter_attack_pos], counter_attack_pos);
 	}
@@ -123,9 +123,9 @@ public class position_distributor : MonoBehaviour {
 	}
 
 	public void release_attacking_pos(int no){
-		if(no >= attacking_free_poses.Length || no < 0){
+		if(no >= pos_free_lock_attacking.Length || no < 0){
 			return;
 		}
-		attacking_free_poses[no] = false;
+		pos_free_lock_attacking[no] = false;
 	}
 }

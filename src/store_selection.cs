@@ -55,10 +55,10 @@ public class store_selection : MonoBehaviour {
 
 	public void play_btn_pressed(){
 		if(true == is_game_play){
-			GameManager my_l = FindObjectOfType(typeof(GameManager)) as GameManager;
+			GameManager game_manager = FindObjectOfType(typeof(GameManager)) as GameManager;
 			// Once the game has ended, the panel goes on to loading instead of back to the
 			// previous panel.
-			if(true == my_l.is_game_ended()){
+			if(true == game_manager.is_game_ended()){
 				gameObject.SetActive(false);
 				loading_panel.SetActive(true);
 				loading_panel.SendMessage("start_loading_loaded");
@@ -169,15 +169,15 @@ public class store_selection : MonoBehaviour {
 		total_medi_pack = PlayerPrefs.GetInt("medic_pack_count");
 		total_air_strike_pack = PlayerPrefs.GetInt("air_strike_count");
 
-		show_values[] my = FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach(show_values rec in my){
+		show_values[] show_values_scripts = FindObjectsOfType(typeof(show_values)) as show_values[];
+		foreach(show_values rec in show_values_scripts){
 			rec.show();
 		}
 
 		// The store_item_controller is looked up only during gameplay.
 		if(true == is_game_play){
-		store_item_controller my_st = FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
-		my_st.calculate_variable_values();
+		store_item_controller store_item_script = FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
+		store_item_script.calculate_variable_values();
 		}
 
 	}
