@@ -16,8 +16,8 @@ public class InGameGUI : MonoBehaviour {
 
 
 	/// <summary>
-	/// Mode is 0 while playing (Awake, resume), 1 while paused and 2 from one second after the game
-	/// ends.
+	/// Mode is -1 while game_starter's start panel is shown, 0 while playing (Awake, resume), 1 while
+	/// paused and 2 from one second after the game ends.
 	/// </summary>
 	[HideInInspector]
 	public int Mode;

@@ -1,7 +1,8 @@
 /*
  * Loads and shows one bottom banner and two interstitials: a primary unit and an "in-house" unit.
- * Every public entry point first checks the static ads_calling.ads_removed flag and the saved
- * "ads_removed" preference, and returns early if either is set. When an interstitial is not ready,
+ * Start, each scene load and every show and interstitial request first check the static
+ * ads_calling.ads_removed flag and the saved "ads_removed" preference, and return early if either
+ * is set. When an interstitial is not ready,
  * it sends "rotate_ads" to the components on the same GameObject, so ads_calling tries the next
  * network in the current order, and it starts a new load. The loaded flags stop a new request from
  * replacing an ad that is already waiting, and they are cleared when the ad is shown.
@@ -203,8 +204,7 @@ public class admob_ads_implementation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Public so that Invoke and the close handler can call it; each call builds a new ad object
-	/// for the inst_mediation unit.
+	/// Each call builds a new ad object for the inst_mediation unit.
 	/// </summary>
 	public void request_inhouse_ins_admob()
 	{

@@ -178,7 +178,7 @@ public class enemy_spawner : MonoBehaviour {
 				can_gen_enemies = false;
 				current_wave++;
 
-				// generating humvee and heli at level end
+				// generating a humvee and a heli at each wave's end, while the level has more to come
 				if(heli_generated < number_of_helis[level_no]){
 					make_heli();
 					heli_generated ++;

@@ -1,6 +1,7 @@
 /*
  * Rating prompt panel. A static flag is raised while the panel is shown, and each button lowers it
- * and hides the panel; the in-game rate button also stores rate_us_pressed as 1 in PlayerPrefs.
+ * and hides the panel, except the main menu's close button, which quits the game; the in-game rate
+ * button also stores rate_us_pressed as 1 in PlayerPrefs.
  */
 using UnityEngine;
 

@@ -10,9 +10,9 @@ public class remote_more_games : MonoBehaviour {
     private string serverUrl ="https://www.studio.example/moreapps.html";
     
     void Start () {
+		// Platforms other than Android and iPhone keep the field's initial URL.
 		if(Application.platform== RuntimePlatform.Android)
 		{
-    // Platforms other than Android and iPhone keep the field's initial URL.
     serverUrl="https://www.studio.example/moreapps.html";
 		}
 		else if(Application.platform== RuntimePlatform.IPhonePlayer)

@@ -1,5 +1,5 @@
 /*
- * Shows the zoom level as ten times game_data's zoom with an X suffix, so a zoom of 0.4 reads 4X,
+ * Shows the zoom level as ten times game_data's zoom with an X suffix, so a zoom of 4 reads 40X,
  * and opens the more-games links from UI buttons.
  */
 using UnityEngine;
