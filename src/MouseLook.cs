@@ -152,12 +152,12 @@ public class MouseLook : MonoBehaviour {
 				
 				// Sensitivity follows the field of view: at 60 degrees it is 60/850, about 0.07
 				// degrees per pixel, so a zoomed-in view turns more slowly.
-				float c = Camera.main.fieldOfView;
+				float fov_sensitivity = Camera.main.fieldOfView;
 			
-				c/=850;
+				fov_sensitivity/=850;
 				
-				sensitivityX = c;
-				sensitivityY = c;
+				sensitivityX = fov_sensitivity;
+				sensitivityY = fov_sensitivity;
 				
 			// Random.Range with ints yields -10 to 9, so the raw drift is at most twice the noise
 			// value, scaled by the cosine of time; moving one hundredth of the way toward it each

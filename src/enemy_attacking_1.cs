@@ -54,8 +54,6 @@ public class enemy_attacking_1 : MonoBehaviour {
 			if(counter>=5){
 				counter=0;	
 				float temp_dist=Vector3.Distance(transform.position,target_transform.position);
-
-				float temp_dist_2=agent.remainingDistance;
 				if(temp_dist<=0.2f){
 					agent.ResetPath();
 					is_running=false;
