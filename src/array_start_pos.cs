@@ -8,7 +8,7 @@ public class array_start_pos : MonoBehaviour
 
     public Transform player_start_pos;
 
-    public Vector3 rot_x_limits = new Vector3(-360f,360f,0f); //for the player's look: x is max, y is min and z is the start
+    public Vector3 rot_x_limits = new Vector3(-360f,360f,0f); //for the look: x max, y min, z start
 
     public Vector2 speed_of_bird = new Vector2(3.5f,5f); //x is min and y is max
 

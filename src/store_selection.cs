@@ -1,6 +1,6 @@
 /*
- * Runs the shop panel. Each buy method reads the price (and, where it adds items, the quantity)
- * from the purchase_meta on the clicked button and checks the coin balance in PlayerPrefs. It then either writes back the new
+ * Runs the shop panel. Each buy reads the price and any quantity from the purchase_meta on the
+ * clicked button and checks the coin balance in PlayerPrefs. It then either writes back the new
  * balance and item count, or opens nec_panel when coins are short. After any change,
  * get_count_of_items reloads the counts and redraws every show_values. Start picks the mode: if a
  * Player-tagged object exists, the game is paused while the panel is open and the play and back
